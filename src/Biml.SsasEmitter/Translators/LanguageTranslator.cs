@@ -1,0 +1,18 @@
+namespace Ixvatro.Biml.SsasEmitter.Translators
+{
+    using Ixvatro.Biml.SsasEmitter.Model;
+    using Ixvatro.Languages.Biml.Cube;
+
+    internal static class LanguageTranslator
+    {
+        public static string ToEmitterModel(Language language)
+        {
+            if (language == Language.None)
+            {
+                return null;
+            }
+
+            return EnumTranslator.ConvertToString(language).Replace("Lcid", string.Empty);
+        }
+    }
+}

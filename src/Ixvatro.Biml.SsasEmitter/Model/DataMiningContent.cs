@@ -1,0 +1,9 @@
+namespace Ixvatro.Biml.SsasEmitter.Model
+{
+    public enum DataMiningContent
+    {
+        Discrete,
+
+        Continuous
+    }
+}

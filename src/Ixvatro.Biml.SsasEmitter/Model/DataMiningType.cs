@@ -1,0 +1,15 @@
+namespace Ixvatro.Biml.SsasEmitter.Model 
+{
+    public enum DataMiningType 
+    {
+        Text,
+
+        Long,
+
+        Boolean,
+
+        Double,
+
+        Date
+    }
+}
