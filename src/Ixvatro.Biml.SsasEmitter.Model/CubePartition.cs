@@ -1,11 +1,9 @@
-using Ixvatro.Biml.MultiDimensional;
 using System;
 using System.ComponentModel;
 using System.Xml.Linq;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Engine;
-using Ixvatro.Flow.FlowFramework.Engine.Bindings;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Xml;
@@ -14,7 +12,6 @@ using Ixvatro.Utility.Tuples;
 using Ixvatro.Utility.Files;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Validation;
 using Ixvatro.Utility.Common;
 using System.Text;
 using Ixvatro.Utility.Online;
@@ -710,9 +707,9 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 		public override string FriendlyTypeName { get { return FriendlyTypeNameStatic; } }
 		#endregion
 
-		public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+		public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
 		{
-			List<Tuple<IFrameworkItem, string, IReferenceableItem>> result = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+			List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> result = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
 			result.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());
 			foreach (MeasureGroupPartition lvalue in this.MeasureGroups)
 			{

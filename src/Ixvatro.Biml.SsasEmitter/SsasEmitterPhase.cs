@@ -30,6 +30,7 @@ namespace Ixvatro.Biml.SsasEmitter
     using Ixvatro.Utility.Files;
 
     using AstNode = Ixvatro.Languages.Biml.AstNode;
+    using DataSourceView = Ixvatro.Biml.SsasEmitter.IR.DataSourceView;
 
     #endregion Using Directives
 

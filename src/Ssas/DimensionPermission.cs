@@ -265,7 +265,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 		#region XML Import
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
-		public static ICustomAttributeProvider GetReflectionInfoFromXmlParsePath(string input)
+		public static System.Reflection.ICustomAttributeProvider GetReflectionInfoFromXmlParsePath(string input)
 		{
 			int lengthOfFirstItem = input.IndexOf(@"/", StringComparison.Ordinal);
 			string firstItem;

@@ -13,12 +13,9 @@ using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Common;
-using Ixvatro.Utility.Diagnostics.Logging;
 using Ixvatro.Utility.Files;
 using Ixvatro.Utility.Online;
-using Ixvatro.Utility.Text;
 using Ixvatro.Utility.Tuples;
-using Ixvatro.Utility.Version;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Biml.SsasEmitter.Model;
 

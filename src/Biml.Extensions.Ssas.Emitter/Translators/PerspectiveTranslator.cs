@@ -81,8 +81,8 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             var calc = new PerspectiveCalculation(parentItem)
             {
                 CalculationType = astCalculationReferenceNode.Calculation is AstNamedSetNode ? 
-                                                CalculationType.NamedSet : 
-                                                CalculationType.CalculatedMember,
+                                                CalculationType.Set : 
+                                                CalculationType.Member,
                 Name =  astCalculationReferenceNode.Calculation.Name
             };
 

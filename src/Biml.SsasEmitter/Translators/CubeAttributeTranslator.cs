@@ -4,6 +4,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Languages.Biml.Cube;
+    using AggregationUsage = Ixvatro.Languages.Biml.Cube.AggregationUsage;
 
     internal static class CubeAttributeTranslator
     {

@@ -6,6 +6,9 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
     using Ixvatro.Languages.Biml.Cube;
     using Ixvatro.Languages.Biml.Dimension;
     using Ixvatro.Utility.Extensions;
+    using AggregationUsage = Ixvatro.Languages.Biml.Cube.AggregationUsage;
+    using HierarchyUniqueNameStyle = Ixvatro.Languages.Biml.Cube.HierarchyUniqueNameStyle;
+    using MemberUniqueNameStyle = Ixvatro.Languages.Biml.Cube.MemberUniqueNameStyle;
 
     internal static class CubeDimensionTranslator
     {

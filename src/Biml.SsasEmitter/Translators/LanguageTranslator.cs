@@ -2,6 +2,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 {
     using Ixvatro.Biml.SsasEmitter.Model;
     using Ixvatro.Languages.Biml.Cube;
+    using Language = Ixvatro.Languages.Biml.Cube.Language;
 
     internal static class LanguageTranslator
     {

@@ -2,9 +2,6 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 {
     using System.Linq;
     using Ixvatro.Biml;
-    using Ixvatro.Biml.CoreSerialization;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Biml.Hierarchies.ReferenceView;
     using Ixvatro.Biml.SsasEmitter.IR;
     using Ixvatro.Biml.SsasEmitter.Model;
     using Ixvatro.Flow.FlowFramework;
@@ -178,7 +175,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             measureGroupReferencedDimension.IntermediateCubeDimensionID = cubeDimensionReferenceBinding.IntermediateCubeDimension.Name;
             measureGroupReferencedDimension.IntermediateGranularityAttributeID = cubeDimensionReferenceBinding.IntermediateAttribute.Name;
             measureGroupReferencedDimension.Cardinality = Cardinality.Many;
-            measureGroupReferencedDimension.Materialization = cubeDimensionReferenceBinding.Materialized ? ReferenceMeasureGroupDimensionMaterialization.Regular : ReferenceMeasureGroupDimensionMaterialization.ReferenceTable;
+            measureGroupReferencedDimension.Materialization = cubeDimensionReferenceBinding.Materialized ? ReferenceMeasureGroupDimensionMaterialization.Regular : ReferenceMeasureGroupDimensionMaterialization.Indirect;
             measureGroupReferencedDimension.XsiMeasureGroupDimensionType = XsiMeasureGroupDimensionType.ReferenceMeasureGroupDimension;
 
             return measureGroupReferencedDimension;

@@ -9,7 +9,6 @@ using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Utility.Xml.Serialization;
 using Ixvatro.Utility.Online;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;

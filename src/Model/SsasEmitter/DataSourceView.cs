@@ -44,7 +44,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 					var old_value = _isInBrokenLiveBimlScript;
 					_isInBrokenLiveBimlScript = value;
 					VulcanOnPropertyChanged("IsInBrokenLiveBimlScript", old_value, _isInBrokenLiveBimlScript);					
-					if (PropertyChangeNotificationTarget != null) ((IVulcanNotifyPropertyChanged)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("TemplateIcon16"));
+					if (PropertyChangeNotificationTarget != null) ((IPropertyChangeNotificationTarget)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("TemplateIcon16"));
 				}
 			}
 		}

@@ -72,7 +72,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
 					VulcanOnPropertyChanged("Language", old_value, _language);
 
-					if (PropertyChangeNotificationTarget != null) ((IVulcanNotifyPropertyChanged)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"Language"));
+					if (PropertyChangeNotificationTarget != null) ((IPropertyChangeNotificationTarget)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"Language"));
 					
 				}
 				}
@@ -105,7 +105,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
 					VulcanOnPropertyChanged("Caption", old_value, _caption);
 
-					if (PropertyChangeNotificationTarget != null) ((IVulcanNotifyPropertyChanged)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"Caption"));
+					if (PropertyChangeNotificationTarget != null) ((IPropertyChangeNotificationTarget)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"Caption"));
 					
 				}
 				}
@@ -140,7 +140,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 					_isDescriptionExplicitlySet = true;
 					VulcanOnPropertyChanged("Description", old_value, _description);
 
-					if (PropertyChangeNotificationTarget != null) ((IVulcanNotifyPropertyChanged)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"Description"));
+					if (PropertyChangeNotificationTarget != null) ((IPropertyChangeNotificationTarget)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"Description"));
 					
 				}
 				}
@@ -175,7 +175,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 					_isDisplayFolderExplicitlySet = true;
 					VulcanOnPropertyChanged("DisplayFolder", old_value, _displayFolder);
 
-					if (PropertyChangeNotificationTarget != null) ((IVulcanNotifyPropertyChanged)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"DisplayFolder"));
+					if (PropertyChangeNotificationTarget != null) ((IPropertyChangeNotificationTarget)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs(@"DisplayFolder"));
 					
 				}
 				}
@@ -238,7 +238,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 					var old_value = _isInBrokenLiveBimlScript;
 					_isInBrokenLiveBimlScript = value;
 					VulcanOnPropertyChanged("IsInBrokenLiveBimlScript", old_value, _isInBrokenLiveBimlScript);					
-					if (PropertyChangeNotificationTarget != null) ((IVulcanNotifyPropertyChanged)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("TemplateIcon16"));
+					if (PropertyChangeNotificationTarget != null) ((IPropertyChangeNotificationTarget)PropertyChangeNotificationTarget).NotifySingletonPropertyChanged(this, new PropertyChangedEventArgs("TemplateIcon16"));
 				}
 			}
 		}

@@ -17,29 +17,20 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Text;
     using System.Xml;
     using System.Xml.Linq;
-        using Ixvatro.Biml.CoreLowerer;
-        using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-        using Ixvatro.Biml.Extensions;
-        using Ixvatro.Biml.SsasEmitter.Generated.Json;
-        using Ixvatro.Biml.SsasEmitter.Lowering;
-        using Ixvatro.Flow.Common.Lineage;
         using Ixvatro.Flow.FlowFramework.Engine;
         using Ixvatro.Flow.FlowFramework.Engine.Actions;
         using Ixvatro.Flow.FlowFramework.Engine.Binding;
         using Ixvatro.Flow.FlowFramework.Markup;
         using Ixvatro.Flow.FlowFramework.Model;
-        using Ixvatro.Flow.FlowFramework.Options;
         using Ixvatro.Utility.Common;
         using Ixvatro.Utility.ComponentModel;
-        using Ixvatro.Utility.Json;
-        using Ixvatro.Utility.Mapping.Collections;
         using Ixvatro.Utility.Online;
         using Ixvatro.Utility.Xml;
         using IxvatroAstXNameBindingAttribute = Ixvatro.Flow.FlowFramework.Markup.AstXNameBindingAttribute;
         using IxvatroPropertyRole = Ixvatro.Flow.FlowFramework.Markup.PropertyRole;
         using IxvatroSchemaType = Ixvatro.Flow.FlowFramework.Markup.SchemaType;
 
-public partial class AggregationAttribute : Ixvatro.Flow.FlowFramework.Model.AstNode
+public partial class AggregationAttribute : Ixvatro.Biml.SsasEmitter.Model.AstNode
     {
 private string _attributeID;
 private bool _isAttributeIDExplicitlySet;

@@ -12,17 +12,11 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Xml;
     using System.Xml.Linq;
     using System.Xml.Serialization;
-    using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-    using Ixvatro.Biml.Extensions;
-    using Ixvatro.Flow.FlowFramework.Common;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
-    using Ixvatro.Flow.FlowFramework.Engine.Diagnostics;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Flow.FlowFramework.Model;
-    using Ixvatro.Flow.FlowFramework.Transactions;
-    using Ixvatro.Signet.CoreLanguage.Language;
     using Ixvatro.Utility.Common;
     using Ixvatro.Utility.ComponentModel;
     using Ixvatro.Utility.Online;

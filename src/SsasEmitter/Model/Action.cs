@@ -715,6 +715,23 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 			return referencedItems;
 		}
 		
+		/// <summary>
+		/// Creates the action of the kind that the element's xsi:type names.
+		/// </summary>
+		public static Action CreateAction(IFrameworkItem parentItem, object contextParameter, XElement element)
+		{
+			var type = element.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type");
+			switch ((Ixvatro.Biml.SsasEmitter.Model.XsiActionType)Enum.Parse(typeof(Ixvatro.Biml.SsasEmitter.Model.XsiActionType), type == null ? string.Empty : type.Value, true))
+			{
+				case Ixvatro.Biml.SsasEmitter.Model.XsiActionType.DrillThroughAction:
+					return new DrillthroughAction(parentItem);
+				case Ixvatro.Biml.SsasEmitter.Model.XsiActionType.ReportAction:
+					return new ReportAction(parentItem);
+				default:
+					return new StandardAction(parentItem);
+			}
+		}
+
 		protected override void ParseAttribute(XAttribute attribute, ParserContext context)
 		{
 			if (attribute.Name == ("{http://www.w3.org/2001/XMLSchema-instance}type"))

@@ -11,7 +11,6 @@ using System.Collections.Specialized;
 using System.Reflection;
 using System.Text;
 using Ixvatro.Flow.FlowFramework.Markup;
-using Ixvatro.Flow.FlowFramework.Compiler.Compiler;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.ComponentModel;
@@ -1340,7 +1339,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         
         
         #endregion
-        #region IVulcanNotifyPropertyChanged (customizable)
+        #region IPropertyChangeNotificationTarget (customizable)
         
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public override object GetPropertyValue(string propertyName)

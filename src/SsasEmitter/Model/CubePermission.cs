@@ -20,9 +20,7 @@ using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.ComponentModel;
-using Ixvatro.Utility.Logging;
 using Ixvatro.Utility.Tuples;
-using Ixvatro.Utility.Reflection;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.Xml;
@@ -666,9 +664,9 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         /// Gets a list of items referenced by any children defined by this item.
         /// </summary>
         /// <returns>A collection of items referenced by any children defined by this item.</returns>
-        public override IEnumerable<Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
+        public override IEnumerable<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>> GetAllItemsReferencedByDefinedSuccessors()
         {
-            var returnValue = new List<Tuple<IFrameworkItem, string, IReferenceableItem>>();
+            var returnValue = new List<Ixvatro.Utility.Tuples.Tuple<IFrameworkItem, string, IReferenceableItem>>();
 
             returnValue.AddRange(base.GetAllItemsReferencedByDefinedSuccessors());
 

@@ -10,11 +10,8 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
     using Ixvatro.Flow.FlowFramework;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
-    using Ixvatro.Flow.FlowFramework.Engine.Util;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
-    using Ixvatro.Flow.FlowFramework.Annotations;
     using Ixvatro.Flow.FlowFramework.Model;
-    using Ixvatro.Flow.FlowFramework.Design;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Utility;
     using Ixvatro.Utility.ComponentModel;

@@ -3,17 +3,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
 using Ixvatro.Biml;
-using Ixvatro.Biml.Core.Validation;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Engines.Circumfix;
-using Ixvatro.Biml.SsasEmitter.Model.CustomAnnotations;
-using Ixvatro.Biml.Validation;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Security;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.ComponentModel;
 namespace Ixvatro.Biml.SsasEmitter.Model

@@ -23,7 +23,6 @@ using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Flow.FlowFramework.Markup;
-using Ixvatro.Flow.FlowFramework.Engine.CommandProcessor;
 using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Utility.Files;
 using Ixvatro.Utility.Common;

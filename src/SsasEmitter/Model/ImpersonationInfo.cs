@@ -6,15 +6,11 @@ using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
 
-using Ixvatro.Flow.FlowFramework.Binding;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
-using Ixvatro.Flow.FlowFramework.Engine.Validation;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Model.Engine;
-using Ixvatro.Flow.FlowFramework.Utility;
 using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.ComponentModel;

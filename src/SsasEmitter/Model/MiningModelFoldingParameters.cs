@@ -7,7 +7,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     /// A class that encapsulates all mining model folding-specific processing parameters.
     /// </summary>
     public class MiningModelFoldingParameters
-        : Ixvatro.Flow.FlowFramework.Model.AstNode
+        : Ixvatro.Biml.SsasEmitter.Model.AstNode
     {
         private int _foldIndex;
         private bool _isFoldIndexExplicitlySet;

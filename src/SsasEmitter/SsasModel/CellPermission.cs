@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Markup;
-using Ixvatro.Flow.FlowFramework.AstNode;
 using Ixvatro.Flow.FlowFramework.Engine;
 
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 
-using Ixvatro.Flow.FlowFramework.CodeDom;
 using Bl = Ixvatro.Biml;
 using System.Linq;
 using System.Xml.Linq;
@@ -19,19 +17,10 @@ using System.Text;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Common;
-using Ixvatro.Hadron;
-using CsEmitter = Ixvatro.Flow.FlowFramework.CodeDom.CsEmitter;
-using CsParser = Ixvatro.Flow.FlowFramework.CodeDom.CsParser;
-using VbEmitter = Ixvatro.Flow.FlowFramework.CodeDom.VbEmitter;
-using VbParser = Ixvatro.Flow.FlowFramework.CodeDom.VbParser;
 using System.Xml.XPath;
 using Ixvatro.Flow.FlowFramework;
-using Ixvatro.Flow.FlowFramework.Engine.Bidirectional;
-using Ixvatro.Flow.FlowFramework.Engine.Visitation;
 using Ixvatro.Biml.SsasEmitter.Model;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Biml.Visitation;
-using Ixvatro.Hadron.AstNode;
 
 namespace Ixvatro.Biml.SsasEmitter.Model {
 

@@ -4,7 +4,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 {
     internal static class EnumTranslator
     {
-        public static TTarget Convert<TSource, TTarget>(TSource source)
+        public static TTarget Convert<TSource, TTarget>(this TSource source)
         {
             return (TTarget)Enum.Parse(typeof(TTarget), source.ToString(), true);
         }

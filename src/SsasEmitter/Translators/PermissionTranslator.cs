@@ -34,7 +34,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     <AstDatabaseDimensionPermissionNode>())
             {
                 DimensionPermission dimensionPermission =
-                    ToDimensionPermission(permissionNode, emitterDimension, counter, context);
+                    ToDimensionPermission(permissionNode, emitterDimension, ++counter, context);
                 principalsToPermissions[permissionNode.Principal] = dimensionPermission;
 
                 dimensionPermissions.Add(dimensionPermission);

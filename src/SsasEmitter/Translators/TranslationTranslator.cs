@@ -7,7 +7,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 {
     internal static class TranslationTranslator
     {
-        public static Translation ToTranslation(AstTranslationNode astTranslationNode, IFrameworkItem parentEmitterNode)
+        public static Translation ToTranslation(this AstTranslationNode astTranslationNode, IFrameworkItem parentEmitterNode)
         {
             return new Translation(parentEmitterNode)
             {

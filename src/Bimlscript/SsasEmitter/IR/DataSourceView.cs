@@ -10,10 +10,7 @@ namespace Ixvatro.Biml.SsasEmitter.IR
     using System.Xml.Linq;
     using System.Xml.Schema;
 
-    using Ixvatro.Biml.Engine;
-    using Ixvatro.Biml.Engine.IR;
     using Ixvatro.Biml.SsasEmitter.Properties;
-    using Ixvatro.Flow.FlowCommon.AppServices;
     using Ixvatro.Flow.FlowFramework;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Flow.FlowFramework.Validation;

@@ -4,14 +4,11 @@ using System.ComponentModel;
 using System.Text;
 using System.Collections.Specialized;
 using System.Xml.Linq;
-using Ixvatro.Languages.BimlLibraries.Validator;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
-using Ixvatro.Flow.FlowFramework.Engine.Transformation;
-using Ixvatro.Languages.BimlLibraries.Model.Static;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Collections;
 

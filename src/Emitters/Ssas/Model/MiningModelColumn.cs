@@ -4,14 +4,11 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Reflection;
-	using Ixvatro.Flow.FlowFramework.Attributes;
 	using Ixvatro.Flow.FlowFramework.Engine;
 	using Ixvatro.Flow.FlowFramework.Engine.Actions;
 	using Ixvatro.Flow.FlowFramework.Engine.Binding;
-	using Ixvatro.Flow.FlowFramework.Engine.Validation;
 	using Ixvatro.Flow.FlowFramework.Markup;
 	using Ixvatro.Flow.FlowFramework.Model;
-	using Ixvatro.Flow.FlowFramework.Serializer;
 	using Ixvatro.Utility.Collections;
 	using Ixvatro.Utility.Common;
 	using Ixvatro.Utility.Online;

@@ -1,27 +1,18 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Reflection;
 using System.ComponentModel;
 using System.Xml.Linq;
-using Ixvatro.Biml.CoreLowerer;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.Engine;
 using Ixvatro.Biml.SsasEmitter;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Modeling;
-using Ixvatro.Flow.FlowFramework.Modeling.Collections;
-using Ixvatro.Flow.FlowFramework.Packaging;
 using Ixvatro.Flow.FlowFramework.Validation;
 using Ixvatro.Flow.FlowFramework.Markup;
-using Ixvatro.Utility.Xml.Linq;
 using Ixvatro.Utility.Common;
 
 
-using Ixvatro.Flow.FlowFramework.Utility;
 
 namespace Ixvatro.Biml.SsasEmitter.Model
 {

@@ -17,7 +17,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.ComponentModel;
-    using System.Data;
     using System.Linq;
     using System.Reflection;
     using System.Text;

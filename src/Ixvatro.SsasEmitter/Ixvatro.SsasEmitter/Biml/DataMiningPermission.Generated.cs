@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Ixvatro.Flow.Extensions;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Common;

@@ -7,7 +7,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Reflection;
     using System.Xml.Linq;
     using Ixvatro.Biml;
-    using Ixvatro.Biml.Visualization.Intellisense;
     using Ixvatro.Flow.FlowFramework;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;

@@ -53,7 +53,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                         : null,
                     ImpersonationMode = mode,
                     ImpersonationInfoSecurity = astAnalysisServicesConnectionMetadataNode.ImpersonationMode == SsasImpersonationMode.ImpersonateAccount
-                        ? DataSourceSecurity.DoNotPersist
+                        ? DataSourceSecurity.PasswordRemoved
                         : DataSourceSecurity.Unchanged
                 };
                 dataSource.Isolation = astAnalysisServicesConnectionMetadataNode.IsolationLevel.Convert<Ixvatro.Languages.Biml.Task.IsolationLevel, DataSourceIsolation>();

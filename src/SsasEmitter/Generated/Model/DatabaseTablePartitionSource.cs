@@ -10,7 +10,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Text;
     using System.Xml.Linq;
     using System.Xml.XPath;
-    using Ixvatro.Biml.SsasEmitter.Schema;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
@@ -20,7 +19,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using Ixvatro.Utility.ComponentModel;
     using Ixvatro.Utility.Online;
     using Ixvatro.Utility.Xml;
-    using Action = Ixvatro.Flow.FlowFramework.Engine.Actions.Action;
     #endregion
     public class DatabaseTablePartitionSource : PartitionSource
     {

@@ -11,24 +11,16 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using System.Text;
 	using System.Xml.Linq;
 	using Ixvatro.Flow.FlowFramework;
-	using Ixvatro.Flow.FlowFramework.Binding;
 	using Ixvatro.Flow.FlowFramework.Engine;
 	using Ixvatro.Flow.FlowFramework.Engine.Actions;
 	using Ixvatro.Flow.FlowFramework.Engine.Binding;
-	using Ixvatro.Flow.FlowFramework.FlowControl;
 	using Ixvatro.Flow.FlowFramework.Markup;
 	using Ixvatro.Flow.FlowFramework.Model;
-	using Ixvatro.Flow.FlowFramework.Utility;
-	using Ixvatro.Flow.FlowFramework.Visitor;
-	using Ixvatro.Flow.FlowFramework.Xml;
 	using Ixvatro.Utility;
-	using Ixvatro.Utility.Algorithms;
 	using Ixvatro.Utility.Collections;
 	using Ixvatro.Utility.Common;
 	using Ixvatro.Utility.ComponentModel;
-	using Ixvatro.Utility.Concurrent;
 	using Ixvatro.Utility.Files;
-	using Ixvatro.Utility.Logging;
 	using Ixvatro.Utility.Tuples;
 	using Ixvatro.Utility.Xml;
 

@@ -7,7 +7,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Text;
     using System.Xml.Linq;
     using Ixvatro.Biml;
-    using Ixvatro.Biml.Engine.BindingOffset;
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
@@ -15,11 +14,8 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using Ixvatro.Flow.FlowFramework.Model;
     using V = Ixvatro.Utility.Common;
     using Ixvatro.Utility.Xml;
-    using Ixvatro.Flow.FlowFramework.Utility;
     using Ixvatro.Utility.Online;
     using Ixvatro.Utility.ComponentModel;
-    using Ixvatro.Utility.Compression;
-    using Ixvatro.Utility.Extensions;
     
     /// <summary>
     /// DataBinding class

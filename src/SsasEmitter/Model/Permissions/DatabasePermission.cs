@@ -9,11 +9,9 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using System.ComponentModel;
 	using Ixvatro.Flow.FlowFramework.Markup;
 	using Ixvatro.Flow.FlowFramework.Model;
-	using Ixvatro.Flow.FlowFramework.Model.Annotations;
 	using Ixvatro.Flow.FlowFramework.Engine;
 	using Ixvatro.Flow.FlowFramework.Engine.Actions;
 	using Ixvatro.Flow.FlowFramework.Engine.Binding;
-	using Ixvatro.Flow.FlowFramework.Utility;
 	using Ixvatro.Utility.ComponentModel;
 
 	public class DatabasePermission : NamedPermission

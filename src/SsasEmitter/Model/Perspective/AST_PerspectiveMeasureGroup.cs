@@ -11,25 +11,17 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using System.Xml.Linq;
 	using Ixvatro.Biml;
 	using Ixvatro.Flow.FlowFramework;
-	using Ixvatro.Flow.FlowFramework.Annotation;
 	using Ixvatro.Flow.FlowFramework.Engine;
 	using Ixvatro.Flow.FlowFramework.Engine.Actions;
 	using Ixvatro.Flow.FlowFramework.Engine.Binding;
-	using Ixvatro.Flow.FlowFramework.Languages.BimlLite;
 	using Ixvatro.Flow.FlowFramework.Markup;
 	using Ixvatro.Flow.FlowFramework.Model;
-	using Ixvatro.Flow.FlowFramework.Plugins;
-	using Ixvatro.Flow.FlowFramework.Preprocess.CTP;
 	using Ixvatro.Utility;
 	using Ixvatro.Utility.Collections;
 	using Ixvatro.Utility.Common;
 	using Ixvatro.Utility.ComponentModel;
-	using Ixvatro.Utility.Application;
-	using Ixvatro.Utility.Logging;
 	using Ixvatro.Utility.Online;
 	using Ixvatro.Utility.Tuples;
-	using Ixvatro.Utility.Diffing;
-	using Ixvatro.Utility.Exceptions;
 	using Ixvatro.Utility.Xml;
 
 	public class PerspectiveMeasureGroup : AstNode

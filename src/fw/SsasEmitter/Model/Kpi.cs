@@ -24,7 +24,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using global::Ixvatro.Utility.Files;
     using global::Ixvatro.Utility.Online;
     using global::Ixvatro.Utility.Tuples;
-    using global::Ixvatro.Flow.FlowFramework.Design;
     using global::Ixvatro.Utility.Xml;
     using global::Ixvatro.Flow.FlowFramework.Model;
 

@@ -11,12 +11,9 @@ using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Flow.FlowFramework.Reflection;
-using Ixvatro.Flow.FlowFramework.Serialization;
 using Ixvatro.Languages.Biml;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Common;
-using Ixvatro.Utility.Languages;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Xml;
 

@@ -18,16 +18,12 @@ using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using System.ComponentModel;
 using Ixvatro.Flow.FlowFramework.Validation;
-using Ixvatro.Flow.FlowFramework.Extensions.Serializers;
-using Ixvatro.Flow.FlowFramework.Execution;
 using Ixvatro.Utility.Online;
 using System.Xml.Linq;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using System.Reflection;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Utility.Tuples;
-using Ixvatro.Flow.FlowFramework.Execution.TaskObjects;
-using Ixvatro.Flow.FlowFramework.Session;
 
 #endregion
 

@@ -19,23 +19,13 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using System.Text;
 	using System.Xml;
 	using System.Xml.Linq;
-	using Ixvatro.Flow.FlowFramework.Annotations;
-	using Ixvatro.Flow.FlowFramework.Conversion;
 	using Ixvatro.Flow.FlowFramework.Engine;
 	using Ixvatro.Flow.FlowFramework.Engine.Actions;
 	using Ixvatro.Flow.FlowFramework.Engine.Binding;
-	using Ixvatro.Flow.FlowFramework.Exceptions;
 	using Ixvatro.Flow.FlowFramework.Markup;
 	using Ixvatro.Flow.FlowFramework.Model;
-	using Ixvatro.Flow.FlowFramework.PhasePriorities;
-	using Ixvatro.Flow.FlowFramework.Utility;
 	using Ixvatro.Utility.Common;
 	using Ixvatro.Utility.ComponentModel;
-	using Ixvatro.Utility.FlowFramework;
-	using Ixvatro.Utility.FlowFramework.Common;
-	using Ixvatro.Utility.FlowFramework.Conversion;
-	using Ixvatro.Utility.FlowFramework.Exceptions;
-	using Ixvatro.Utility.Logging;
 	using Ixvatro.Utility.Online;
 	using Ixvatro.Utility.Xml;
 	

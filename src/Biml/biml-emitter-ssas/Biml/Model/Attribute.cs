@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Collections.Specialized;
 using System.Xml;
 using System.Xml.Linq;
-using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Text;
@@ -1350,7 +1349,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 validationReporter.Report(
                     this, 
                     "AttributeType", 
-                    Ixvatro.Flow.FlowFramework.Severity.Error, 
+                    Ixvatro.Flow.FlowFramework.Model.Severity.Error, 
                     Ixvatro.Flow.FlowFramework.Validation.ValidationCode.SsisPropertyRequired, 
                     "Required property 'AttributeType' was not supplied for '" + this.ItemLabel + "'.", 
                     "Supply a value for 'AttributeType'.");
@@ -1360,7 +1359,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 validationReporter.Report(
                     this, 
                     "OrderByAttributeID", 
-                    Ixvatro.Flow.FlowFramework.Severity.Error, 
+                    Ixvatro.Flow.FlowFramework.Model.Severity.Error, 
                     Ixvatro.Flow.FlowFramework.Validation.ValidationCode.SsisPropertyRequired, 
                     "Required property 'OrderByAttributeID' was not supplied for '" + this.ItemLabel + "'.", 
                     "Supply a value for 'OrderByAttributeID'.");

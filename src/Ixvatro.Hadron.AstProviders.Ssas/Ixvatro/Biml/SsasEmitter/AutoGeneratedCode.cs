@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -12,7 +11,6 @@ using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.EventListener;
-using Ixvatro.Flow.FlowFramework.Interfaces;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
@@ -26,7 +24,7 @@ using System.Xml.Linq;
 #pragma warning disable 162, 1591, 1570, 1587, 108, 2002, 0114, 0219, 1591, 2326, 3003, 3019, 4014, 0618, 0659, 0693, 1572, 1573, 1574, 1581, CA1822
 namespace Ixvatro.Biml.SsasEmitter.Model
 {
-    public abstract class NamedItem : Ixvatro.Flow.FlowFramework.Model.AstNode, Ixvatro.Flow.FlowFramework.Model.IReferenceableItem, Ixvatro.Flow.FlowFramework.Model.IFrameworkItem, System.ComponentModel.INotifyPropertyChanged, Ixvatro.Utility.Xml.IXObjectMappingProvider, Ixvatro.Flow.FlowFramework.Validation.IValidationInfo, System.ComponentModel.IDataErrorInfo, Ixvatro.Flow.FlowFramework.Model.INamedItem, Ixvatro.Utility.Collections.IScopedNameIndexable
+    public abstract class NamedItem : Ixvatro.Biml.SsasEmitter.Model.AstNode, Ixvatro.Flow.FlowFramework.Model.IReferenceableItem, Ixvatro.Flow.FlowFramework.Model.IFrameworkItem, System.ComponentModel.INotifyPropertyChanged, Ixvatro.Utility.Xml.IXObjectMappingProvider, Ixvatro.Flow.FlowFramework.Validation.IValidationInfo, System.ComponentModel.IDataErrorInfo, Ixvatro.Flow.FlowFramework.Model.INamedItem, Ixvatro.Utility.Collections.IScopedNameIndexable
     {
         private System.String _iD;
         private System.Boolean _isIDExplicitlySet;

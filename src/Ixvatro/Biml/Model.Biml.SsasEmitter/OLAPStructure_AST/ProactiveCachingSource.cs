@@ -13,7 +13,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using Ixvatro.Utility.Online;
 	using Ixvatro.Utility.Common;
 
-    public class ProactiveCachingSource : Ixvatro.Flow.FlowFramework.Model.AstNode
+    public class ProactiveCachingSource : Ixvatro.Biml.SsasEmitter.Model.AstNode
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ProactiveCachingSource"/> class.
@@ -342,7 +342,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 					return typeof(ProactiveCachingSource).GetProperty("XsiSourceBindingType");
 				}
 			}
-			return Ixvatro.Flow.FlowFramework.Model.AstNode.GetReflectionInfoFromXmlParsePath(input);
+			return Ixvatro.Biml.SsasEmitter.Model.AstNode.GetReflectionInfoFromXmlParsePath(input);
 		}
 
 		/// <summary>
@@ -502,7 +502,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 case "XsiSourceBindingType":
                     return XsiSourceBindingTypeDefaultValue; 
                 default:
-                    return Ixvatro.Flow.FlowFramework.Model.AstNode.GetDefaultValue(propertyName);
+                    return Ixvatro.Biml.SsasEmitter.Model.AstNode.GetDefaultValue(propertyName);
             }
         }
 

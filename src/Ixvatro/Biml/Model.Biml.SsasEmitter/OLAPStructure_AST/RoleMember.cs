@@ -12,7 +12,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using Ixvatro.Utility.Online;
 	using Ixvatro.Utility.Common;
 
-    public class RoleMember : Ixvatro.Flow.FlowFramework.Model.AstNode
+    public class RoleMember : Ixvatro.Biml.SsasEmitter.Model.AstNode
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="RoleMember"/> class.
@@ -303,7 +303,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 					return typeof(RoleMember).GetProperty("Name");
 				}
 			}
-			return Ixvatro.Flow.FlowFramework.Model.AstNode.GetReflectionInfoFromXmlParsePath(input);
+			return Ixvatro.Biml.SsasEmitter.Model.AstNode.GetReflectionInfoFromXmlParsePath(input);
 		}
 
 		/// <summary>
@@ -412,7 +412,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 case "Name":
                     return NameDefaultValue; 
                 default:
-                    return Ixvatro.Flow.FlowFramework.Model.AstNode.GetDefaultValue(propertyName);
+                    return Ixvatro.Biml.SsasEmitter.Model.AstNode.GetDefaultValue(propertyName);
             }
         }
 

@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using System.Reflection;
 
 using Ixvatro.Biml.SsasEmitter.Model;
-using Ixvatro.Biml.SsasEmitter.CodeGen;
 using Ixvatro.Flow.FlowFramework.Engine;
 using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
@@ -19,7 +18,6 @@ using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Files;
-using Ixvatro.Utility.Misc;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Tuples;
 using Ixvatro.Utility.Xml;
@@ -72,20 +70,12 @@ using MeasureGroupManyToManyDimensionCollection = Ixvatro.Utility.Collections.Vu
 using AggregationDesignAttributeCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.AggregationDesignAttribute>;
 using AggregationAttributeCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.AggregationAttribute>;
 using ColumnBindingCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.ColumnBinding>;
-using PerspectiveMeasureGroupDimensionCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.PerspectiveMeasureGroupDimension>;
-using PerspectiveMeasureGroupPartitionCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.PerspectiveMeasureGroupPartition>;
 using MiningModelCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.MiningModel>;
 using MiningStructureCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.MiningStructure>;
 using MiningModelColumnCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.MiningModelColumn>;
 using MiningStructureColumnCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.MiningStructureColumn>;
 using DataMiningPermissionCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.DataMiningPermission>;
 using DataSourceViewCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.DataSourceView>;
-using DataSourcePartitionCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.DataSourcePartition>;
-using MiningModelTrainingColumnDataBindingCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.MiningModelTrainingColumnDataBinding>;
-using AttributeDataBindingCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.AttributeDataBinding>;
-using ModelDimensionCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.ModelDimension>;
-using ReductionCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.Reduction>;
-using ReductionColumnDataBindingCollection = Ixvatro.Utility.Collections.VulcanCollection<Ixvatro.Biml.SsasEmitter.Model.ReductionColumnDataBinding>;
 
 
 

@@ -7,7 +7,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using System.Collections.Generic;
     using Ixvatro.Flow.FlowFramework.Engine;
     using System.ComponentModel;
-    using Ixvatro.Flow.FlowFramework.Binding;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Utility.ComponentModel;
     using System.Xml.Linq;
@@ -216,7 +215,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
             base.Validate(validationReporter);
             if ((this._countSetType < 1))
             {
-                validationReporter.Report(@this:this, "Type", Ixvatro.Flow.FlowFramework.Severity.Error, Ixvatro.Flow.FlowFramework.Validation.ValidationCode.Required, string.Format("Required property \'{0}\' was not supplied for \'{1}\'.", "Type", this.ItemLabel), "Supply a value for \'Type\'.");
+                validationReporter.Report(@this:this, "Type", Ixvatro.Flow.FlowFramework.Model.Severity.Error, Ixvatro.Flow.FlowFramework.Validation.ValidationCode.Required, string.Format("Required property \'{0}\' was not supplied for \'{1}\'.", "Type", this.ItemLabel), "Supply a value for \'Type\'.");
             }
         }
         public override IEnumerable<IScopeBoundary> BindingScopeBoundaries()

@@ -690,7 +690,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 builder.AppendLine(indentCount, "<ReportParameters>");
                 foreach (var item in this.ReportParameters)
                 {
-                    item.GetBimlFragment(builder, indentCount + 1);
+                    item.GetBimlFragment(builder, indentCount + 1, false);
                 }
                 builder.AppendLine(indentCount, "</ReportParameters>");
             }
@@ -701,7 +701,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 builder.AppendLine(indentCount, "<ReportFormatParameters>");
                 foreach (var item in this.ReportFormatParameters)
                 {
-                    item.GetBimlFragment(builder, indentCount + 1);
+                    item.GetBimlFragment(builder, indentCount + 1, false);
                 }
                 builder.AppendLine(indentCount, "</ReportFormatParameters>");
             }

@@ -13,7 +13,6 @@ using Ixvatro.Flow.FlowFramework.Engine.Actions;
 using Ixvatro.Flow.FlowFramework.Engine.Binding;
 using Ixvatro.Utility;
 using Ixvatro.Utility.Files;
-using Ixvatro.Utility.Charting;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.ComponentModel;
 using Ixvatro.Utility.Online;
@@ -21,9 +20,6 @@ using Ixvatro.Utility.Xml;
 using Ixvatro.Utility.Tuples;
 using Ixvatro.Utility.Common;
 using Ixvatro.Flow.FlowFramework.Model;
-using Ixvatro.Biml.Base.Engine;
-using Ixvatro.Biml.CoreLowerer.SchemaManagement;
-using Ixvatro.Biml.CoreLowerer.Extensions;
 
 namespace Ixvatro.Biml.SsasEmitter.Model
 {

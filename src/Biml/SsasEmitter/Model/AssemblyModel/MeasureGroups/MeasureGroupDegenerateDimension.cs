@@ -15,13 +15,8 @@ using Ixvatro.Flow.FlowFramework.Markup;
 using Ixvatro.Flow.FlowFramework.Model;
 using Ixvatro.Utility.Collections;
 using Ixvatro.Utility.ComponentModel;
-using Ixvatro.Flow.FlowFramework.Model.Enumerations;
-using Ixvatro.Flow.FlowFramework.Model.Annotation;
-using Ixvatro.Flow.FlowFramework.Model.Tasks;
-using Ixvatro.Flow.FlowFramework.Utility;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.Xml;
-using Ixvatro.Utility.Navigation;
 using Ixvatro.Utility.Online;
 using Ixvatro.Utility.Tuples;
 namespace Ixvatro.Biml.SsasEmitter.Model
@@ -53,7 +48,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 if (VulcanNotifyPropertyChanged.OverrideReadOnlyFrameworkItems || !IsAstNodeReadOnly)
                 {
                     this._countSetCardinality++;
-                    IVulcanNotifyPropertyChangeListener tempTarget = this.PropertyChangeNotificationTarget;
+                    IPropertyChangeNotificationTarget tempTarget = this.PropertyChangeNotificationTarget;
                     if (VulcanNotifyPropertyChanged.DisableAllChangedEventInfrastructure)
                     {
                         if (_cardinality != value)

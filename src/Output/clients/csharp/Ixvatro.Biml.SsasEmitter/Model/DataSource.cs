@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Globalization;
 using System.ComponentModel;
-using System.Data;
 using System.Text;
 using System.Collections.Generic;
 using System.Linq;

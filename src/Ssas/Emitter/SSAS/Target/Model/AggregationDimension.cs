@@ -22,11 +22,8 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using Ixvatro.Utility.Online;
     using Ixvatro.Utility.Files;
     using Ixvatro.Utility.Common;
-    using Ixvatro.Utility.Extension;
-    using Ixvatro.Utility.Patterns;
     using Ixvatro.Utility.Tuples;
     using Ixvatro.Utility.Xml;
-    using Ixvatro.Biml.Core.ModelExtensions;
 
     public class AggregationDimension : AstNode
     {

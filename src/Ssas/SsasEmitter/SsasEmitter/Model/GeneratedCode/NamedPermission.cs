@@ -20,16 +20,13 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
-    using Ixvatro.Flow.FlowFramework.Engine.ComponentModel;
     using Ixvatro.Flow.FlowFramework.Markup;
-    using Ixvatro.Flow.FlowFramework.Markup.BimlScript;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Flow.FlowFramework.Validation;
     using Ixvatro.Utility.ComponentModel;
     using Ixvatro.Utility.Common;
     using Ixvatro.Utility.Online;
     using Ixvatro.Utility.Xml;
-    using IFrameworkIdentifier = Ixvatro.Flow.FlowFramework.Model.IFrameworkIdentifier;
 
     #endregion
 

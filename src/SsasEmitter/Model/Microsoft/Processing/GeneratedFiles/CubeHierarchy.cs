@@ -14,15 +14,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 	using Ixvatro.Flow.FlowFramework.Model;
 	using Ixvatro.Flow.FlowFramework.Markup;
 	using Ixvatro.Flow.FlowFramework.Engine;
-	using Ixvatro.Flow.FlowFramework.Engine.Utility;
 	using Ixvatro.Flow.FlowFramework.Engine.Binding;
 	using Ixvatro.Flow.FlowFramework.Engine.Actions;
-	using Ixvatro.Flow.FlowFramework.ModelExtension;
 	using System.Reflection.Emit;
 	using System.Linq.Expressions;
-	using Ixvatro.Utility.Runtime;
-	using Ixvatro.Flow.FlowFramework.Engine.Runtime;
-	using Ixvatro.Flow.FlowFramework.Licensing;
 	using System.ComponentModel;
 
 	/// <summary>

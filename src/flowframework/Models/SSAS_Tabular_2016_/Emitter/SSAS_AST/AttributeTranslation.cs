@@ -11,9 +11,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Flow.FlowFramework.Model;
-    using Ixvatro.SchemaManager;
     using Ixvatro.Utility;    
-    using Ixvatro.Utility.Annotations;
     using Ixvatro.Utility.Collections;
     using Ixvatro.Utility.Common;
     using Ixvatro.Utility.Files;

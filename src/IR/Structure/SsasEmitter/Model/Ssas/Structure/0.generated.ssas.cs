@@ -5,15 +5,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
     using Ixvatro.Flow.FlowFramework.Engine;
     using Ixvatro.Flow.FlowFramework.Engine.Actions;
     using Ixvatro.Flow.FlowFramework.Engine.Binding;
-    using Ixvatro.Flow.FlowFramework.Engine.Parsers;
     using Ixvatro.Flow.FlowFramework.Markup;
     using Ixvatro.Flow.FlowFramework.Model;
-    using Ixvatro.Flow.FlowFramework.Model.Collections;
     using Ixvatro.Flow.FlowFramework.Validation;
     using Ixvatro.Utility.ComponentModel;
-    using Ixvatro.Utility.Languages.Dom;
-    using Ixvatro.Utility.ComponentModel.TypeConverters;
-    using Ixvatro.Flow.FlowFramework.Passes;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -27,14 +22,8 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
     using System.Xml.Linq;
     using System.Xml.Schema;
     using System.Xml.Serialization;    using Ixvatro.Biml.SsasEmitter;
-    using Ixvatro.Biml.SsasEmitter.Model.Collections;
-    using Ixvatro.Biml.SsasEmitter.Model.Live;
-    using Ixvatro.Normalizer;
     using Ixvatro.Utility.Common;
-    using Ixvatro.Utility.Compression;
-    using Ixvatro.Utility.Laser.Ssas.Model;
     using Ixvatro.Utility.Online;
-    using Ixvatro.Utility.Security;
     using Ixvatro.Utility.Xml;
 
     public abstract class MeasureGroupDimension : AstNode {
@@ -260,6 +249,25 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
         public override string FriendlyTypeName {
             get {
                 return MeasureGroupDimension.FriendlyTypeNameStatic;
+            }
+        }
+        
+        /// <summary>
+        /// Creates the measure group dimension of the kind that the element's xsi:type names.
+        /// </summary>
+        public static MeasureGroupDimension CreateMeasureGroupDimension(IFrameworkItem parentItem, object contextParameter, XElement element) {
+            XAttribute type = element.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type");
+            switch (((XsiMeasureGroupDimensionType)(System.Enum.Parse(typeof(XsiMeasureGroupDimensionType), type == null ? string.Empty : type.Value, true)))) {
+                case XsiMeasureGroupDimensionType.DegenerateMeasureGroupDimension:
+                    return new MeasureGroupDegenerateDimension(parentItem);
+                case XsiMeasureGroupDimensionType.ReferenceMeasureGroupDimension:
+                    return new MeasureGroupReferencedDimension(parentItem);
+                case XsiMeasureGroupDimensionType.ManyToManyMeasureGroupDimension:
+                    return new MeasureGroupManyToManyDimension(parentItem);
+                case XsiMeasureGroupDimensionType.DataMiningMeasureGroupDimension:
+                    return new MeasureGroupDataMiningDimension(parentItem);
+                default:
+                    return new MeasureGroupRegularDimension(parentItem);
             }
         }
         

@@ -2,7 +2,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 {
     using Ixvatro.Biml;
     using Ixvatro.Biml;
-    using Ixvatro.Biml.Extensions;
     using System;
     using System.Linq;
     using System.Data;
@@ -23,7 +22,6 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using Ixvatro.Utility.Xml;
     using Ixvatro.Utility.Online;
     using Ixvatro.Biml.SsasEmitter;
-    using Ixvatro.Biml.SsasEmitter.Engine.Actions;
     
     
     public class CubeDimensionBinding : DataBinding
