@@ -29,6 +29,25 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         {
             this.InitializeAstNode();
         }
+
+        /// <summary>
+        /// Creates the partition source of the kind that the element's xsi:type names.
+        /// </summary>
+        public static PartitionSource CreatePartitionSource(IFrameworkItem parentItem, XElement element)
+        {
+            XAttribute type = element.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type");
+            switch (type == null ? string.Empty : type.Value)
+            {
+                case "QueryBinding":
+                    return new QueryPartitionSource(parentItem);
+                case "TableBinding":
+                    return new DatabaseTablePartitionSource(parentItem);
+                case "DsvTableBinding":
+                    return new DsvTablePartitionSource(parentItem);
+                default:
+                    return new PartitionSource(parentItem);
+            }
+        }
         [AstXNameBindingAttribute("{http://www.w3.org/2001/XMLSchema-instance}type", PropertyRole.Default, SchemaType.Attribute, false)]
         public XsiSourceBindingType XsiBindingType
         {

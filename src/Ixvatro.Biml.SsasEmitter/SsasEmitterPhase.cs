@@ -232,7 +232,7 @@ namespace Ixvatro.Biml.SsasEmitter
 
                 emitString = sb.ToString();
 
-                if (emitString != null)
+                if (partitions.MeasureGroups.Count > 0)
                 {
                     WriteFile(emitString, ssasPath, cubeName, Resources.ExtensionSsasPartitionsFile);
                     ssasProject.AddCube(cubeName, cubeName);

@@ -1063,7 +1063,7 @@ using Ixvatro.Biml.SsasEmitter.Model;
 				if(child.Name == XName.Get("Source", context.LanguageSettings.DefaultXmlNamespace))
 				{
 		
-						var tempSource = new ProactiveCachingSource(this);
+						var tempSource = ProactiveCachingSource.CreateProactiveCachingSource(this, child);
 						
 						// Apply the current FlowFile to the Definition
 						tempSource.BimlFile = context.BimlFile;

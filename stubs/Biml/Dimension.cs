@@ -145,7 +145,7 @@ namespace Ixvatro.Languages.Biml.Dimension
 
         public SsasAttributeUsage AttributeUsage { get; set; }
 
-        public SsasAttributeType AttributeType { get; set; }
+        public SsasAttributeType AttributeType { get; set; } = SsasAttributeType.Regular;
 
         public string AttributeHierarchyDisplayFolder { get; set; }
 
@@ -177,7 +177,7 @@ namespace Ixvatro.Languages.Biml.Dimension
 
         public bool MemberNamesUnique { get; set; }
 
-        public SsasAttributeMembersWithData MembersWithData { get; set; }
+        public SsasAttributeMembersWithData MembersWithData { get; set; } = SsasAttributeMembersWithData.NonLeafDataVisible;
 
         public string MembersWithDataCaption { get; set; }
 

@@ -147,7 +147,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 
                     foreach (var column in multipleTableReferences)
                     {
-                        attribute.KeyColumns.Add(ColumnSourceTranslator.ToColumnBinding(column.Name, column.ForeignColumn, attribute, context));
+                        attribute.KeyColumns.Add(ColumnSourceTranslator.ToColumnBinding(column.Name, column, attribute, context));
                     }
                 }
                 else

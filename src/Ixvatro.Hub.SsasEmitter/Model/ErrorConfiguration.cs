@@ -1043,7 +1043,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
         protected override bool HasAnyBimlChildNodes()
         {
-            return this.KeyErrorLogFile != null || base.HasAnyBimlChildNodes();
+            return this.KeyDuplicate != ErrorConfigurationKeyDuplicate.IgnoreError || this.KeyErrorAction != ErrorConfigurationKeyErrorAction.ConvertToUnknown || this.KeyErrorLimit != 0L || this.KeyErrorLimitAction != ErrorConfigurationKeyErrorLimitAction.StopProcessing || this.KeyErrorLogFile != null || this.KeyNotFound != ErrorConfigurationKeyNotFound.ReportAndContinue || this.NullKeyConvertedToUnknown != ErrorConfigurationNullKeyConvertedToUnknown.IgnoreError || this.NullKeyNotAllowed != ErrorConfigurationNullKeyNotAllowed.ReportAndContinue || base.HasAnyBimlChildNodes();
         }
     }
 }

@@ -927,7 +927,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
             }
             if (child.Name == System.Xml.Linq.XName.Get("Source", context.LanguageSettings.DefaultXmlNamespace))
             {
-                Ixvatro.Biml.SsasEmitter.Model.DataBinding valueFromParsing = new Ixvatro.Biml.SsasEmitter.Model.DataBinding((Ixvatro.Flow.FlowFramework.Model.IFrameworkItem)this);
+                Ixvatro.Biml.SsasEmitter.Model.DataBinding valueFromParsing = Ixvatro.Biml.SsasEmitter.Model.DataBinding.CreateDataBinding((Ixvatro.Flow.FlowFramework.Model.IFrameworkItem)this, child);
                 valueFromParsing.BimlFile = context.BimlFile;
                 valueFromParsing.XmlMapping.PropertyName = "Source";
                 valueFromParsing.XmlMapping.FlowFile = context.BimlFile;

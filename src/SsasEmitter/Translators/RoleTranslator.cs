@@ -20,6 +20,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     RoleMember roleMember = new RoleMember(role);
                     roleMember.Name = astPrincipalNode.Name;
                     role.Members.Add(roleMember);
+                    role.ID = astPrincipalNode.Name;
                     role.Name = astPrincipalNode.Name;
                     return role;
                 default:

@@ -967,7 +967,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 			{
  
 				{
-					var localValue = new DataBinding(this);
+					var localValue = DataBinding.CreateDataBinding(this, child);
 					localValue.BimlFile = context.BimlFile;
 					localValue.XmlMapping.PropertyName = "Source";
 					localValue.XmlMapping.FlowFile = context.BimlFile;

@@ -145,7 +145,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     astCalculatedMemberNode.FontName));
             }
 
-            if (!string.IsNullOrEmpty(astCalculatedMemberNode.FontFlags))
+            if (!string.IsNullOrEmpty(astCalculatedMemberNode.FontSize))
             {
                 text.AppendLine(string.Format(
                     CultureInfo.InvariantCulture,

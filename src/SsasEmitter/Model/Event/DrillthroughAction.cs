@@ -447,7 +447,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 				{
 					if (element.Name == XName.Get("Column", context.LanguageSettings.DefaultXmlNamespace))
 					{
-						var item = new DataBinding(this);
+						var item = DataBinding.CreateDataBinding(this, element);
 						item.BimlFile = context.BimlFile;
 						item.XmlMapping.Index = collectionIndex++;
 						item.XmlMapping.PropertyName = "Columns";

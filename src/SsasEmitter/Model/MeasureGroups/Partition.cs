@@ -1627,7 +1627,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
             if (child.Name == XName.Get("Source", context.LanguageSettings.DefaultXmlNamespace))
             {
-                PartitionSource childFrameworkItem = new PartitionSource(this);
+                PartitionSource childFrameworkItem = PartitionSource.CreatePartitionSource(this, child);
                 childFrameworkItem.BimlFile = context.BimlFile;
                 childFrameworkItem.XmlMapping.PropertyName = "Source";
                 childFrameworkItem.XmlMapping.FlowFile = context.BimlFile;

@@ -34,6 +34,25 @@ namespace Ixvatro.Biml.SsasEmitter.Model
             this.InitializeAstNode();
         }
 
+        /// <summary>
+        /// Creates the data binding of the kind that the element's xsi:type names.
+        /// </summary>
+        public static DataBinding CreateDataBinding(IFrameworkItem parentItem, XElement element) {
+            XAttribute type = element.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type");
+            switch (type == null ? string.Empty : type.Value) {
+                case "ColumnBinding":
+                    return new ColumnBinding(parentItem);
+                case "RowBinding":
+                    return new RowBinding(parentItem);
+                case "CubeAttributeBinding":
+                    return new CubeAttributeBinding(parentItem);
+                case "MeasureBinding":
+                    return new MeasureBinding(parentItem);
+                default:
+                    return new DataBinding(parentItem);
+            }
+        }
+
         [AstXNameBindingAttribute("{http://www.w3.org/2001/XMLSchema-instance}type", PropertyRole.Signifier, SchemaType.Attribute)]
         public XsiSourceBindingType XsiBindingType {
             get {

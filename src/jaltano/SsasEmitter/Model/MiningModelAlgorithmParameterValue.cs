@@ -364,7 +364,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
 		protected override void ParseAttribute(XAttribute attribute, ParserContext context) 
 		{
-			if (attribute.Name == "xsi:type")
+			if (attribute.Name == "{http://www.w3.org/2001/XMLSchema-instance}type")
 			{
                 ParameterValueType = attribute.Value;
 				attribute.AddAnnotation(this);

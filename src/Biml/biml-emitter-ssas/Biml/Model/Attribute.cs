@@ -2640,7 +2640,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                     {
                         if (grandChild.Name == XName.Get("Translation", context.LanguageSettings.DefaultXmlNamespace))
                         {
-                            Translation normalNodeProperty = new Translation(this);
+                            Translation normalNodeProperty = new AttributeTranslation(this);
                             normalNodeProperty.BimlFile = context.BimlFile;
                             normalNodeProperty.XmlMapping.Index = index++;
                             normalNodeProperty.XmlMapping.PropertyName = "Translations";

@@ -25,6 +25,25 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 			InitializeAstNode();
 		}
 
+		/// <summary>
+		/// Creates the proactive caching source of the kind that the element's xsi:type names.
+		/// </summary>
+		public static ProactiveCachingSource CreateProactiveCachingSource(IFrameworkItem parentItem, XElement element)
+		{
+			XAttribute type = element.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type");
+			switch (type == null ? string.Empty : type.Value)
+			{
+				case "ProactiveCachingTablesBinding":
+					return new TableNotificationProactiveCachingSource(parentItem);
+				case "ProactiveCachingQueryBinding":
+					return new QueryNotificationProactiveCachingSource(parentItem);
+				case "ProactiveCachingIncrementalProcessingBinding":
+					return new IncrementalNotificationProactiveCachingSource(parentItem);
+				default:
+					return new ProactiveCachingSource(parentItem);
+			}
+		}
+
 		#region Properties
 
 		private NotificationTechnique _notificationTechnique;
@@ -571,6 +590,11 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 				builder.AppendLine(indentCount, "<NotificationTechnique>{0}</NotificationTechnique>", Ixvatro.Utility.Xml.UnencodedXml.EscapeXmlText(this.NotificationTechnique.ToString()));
 			}
 			return res;
+		}
+
+		protected override bool HasAnyBimlChildNodes()
+		{
+			return this.NotificationTechnique != Ixvatro.Biml.SsasEmitter.Model.NotificationTechnique.Client || base.HasAnyBimlChildNodes();
 		}
         #endregion
     }

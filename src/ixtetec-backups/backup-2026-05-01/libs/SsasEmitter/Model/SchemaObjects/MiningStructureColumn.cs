@@ -1153,7 +1153,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 		/// <param name="context">The parser context for holding on to state and resources.</param>
 		protected override void ParseAttribute(XAttribute attribute, ParserContext context)
 		{
-			if (attribute.Name == "xsi:type")
+			if (attribute.Name == "{http://www.w3.org/2001/XMLSchema-instance}type")
 			{
 				try
 				{
