@@ -33,6 +33,7 @@ namespace Ixvatro.Biml.SsasEmitter.Example
             ir.CompilerSettings["SsasVersion"] = SsasVersion.Ssas2012;
             ir.CompilerSettings["TargetPath"] = Path.GetFullPath(args[0]);
 
+            // The reporter prints every compiler message with its severity as it comes.
             var reporter = new ValidationReporter();
             new SsasEmitterPhase("Example", new RunnableContext(reporter)).Execute(ir);
 

@@ -277,7 +277,6 @@ namespace Ixvatro.Flow.FlowFramework.Markup
             XParsePath = xParsePath;
             Role = role;
             Type = primaryTargetSchemaType;
-            ZeroOrOne = zeroOrOne;
         }
 
         public string XParsePath { get; }
@@ -286,31 +285,14 @@ namespace Ixvatro.Flow.FlowFramework.Markup
 
         public SchemaType Type { get; set; }
 
-        public bool ZeroOrOne { get; }
-
         public bool IsRequired { get; set; }
 
         public bool IsCollection { get; set; }
     }
 
-    /// <summary>Converts an enum value to and from the text its EnumFriendlyValue attribute gives.</summary>
+    /// <summary>Converts an enum value to the text its EnumFriendlyValue attribute gives.</summary>
     public class EnumFriendlyValueConverter<TEnum> : TypeConverter where TEnum : struct, Enum
     {
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) => sourceType == typeof(string);
-
-        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
-        {
-            foreach (TEnum item in Enum.GetValues(typeof(TEnum)))
-            {
-                if (FriendlyValue(item) == (string)value)
-                {
-                    return item;
-                }
-            }
-
-            return Enum.Parse(typeof(TEnum), (string)value, true);
-        }
-
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
         {
             return destinationType == typeof(string) && value is TEnum item ? FriendlyValue(item) : base.ConvertTo(context, culture, value, destinationType);

@@ -104,55 +104,40 @@ namespace Ixvatro.Utility.Collections
 
     public enum GraphSearchAlgorithm
     {
-        BreadthFirst,
-        DepthFirst
+        BreadthFirst
     }
 
-    /// <summary>Walks a graph from a root through a child selector.</summary>
+    /// <summary>Walks a graph breadth first from a root through a child selector.</summary>
     public class GraphEnumerable<TRoot, TNode> : IEnumerable<TNode> where TRoot : TNode
     {
         private readonly TRoot _root;
-        private readonly GraphSearchAlgorithm _algorithm;
         private readonly Func<TNode, IEnumerable<TNode>> _children;
         private readonly bool _includeRoot;
 
         public GraphEnumerable(TRoot root, GraphSearchAlgorithm algorithm, Func<TNode, IEnumerable<TNode>> children, bool includeRoot)
         {
             _root = root;
-            _algorithm = algorithm;
             _children = children;
             _includeRoot = includeRoot;
         }
 
         public IEnumerator<TNode> GetEnumerator()
         {
-            var pending = new LinkedList<TNode>();
-            pending.AddLast(_root);
+            var pending = new Queue<TNode>();
+            pending.Enqueue(_root);
             bool first = true;
             while (pending.Count > 0)
             {
-                TNode node = pending.First.Value;
-                pending.RemoveFirst();
+                TNode node = pending.Dequeue();
                 if (!first || _includeRoot)
                 {
                     yield return node;
                 }
 
                 first = false;
-                var children = _children(node) ?? Enumerable.Empty<TNode>();
-                if (_algorithm == GraphSearchAlgorithm.BreadthFirst)
+                foreach (var child in _children(node) ?? Enumerable.Empty<TNode>())
                 {
-                    foreach (var child in children)
-                    {
-                        pending.AddLast(child);
-                    }
-                }
-                else
-                {
-                    foreach (var child in children.Reverse())
-                    {
-                        pending.AddFirst(child);
-                    }
+                    pending.Enqueue(child);
                 }
             }
         }
@@ -168,8 +153,6 @@ namespace Ixvatro.Utility.Common
     {
         private const string Indent = "  ";
         private readonly StringBuilder _builder = new StringBuilder();
-
-        public int Length => _builder.Length;
 
         public CulturedStringBuilder Append(string value)
         {
@@ -299,12 +282,9 @@ namespace Ixvatro.Utility.Xml
     {
         public XmlMapping(IXObjectMappingProvider owner, string xPath, int index)
         {
-            Owner = owner;
             XPath = xPath;
             Index = index;
         }
-
-        public IXObjectMappingProvider Owner { get; }
 
         public string XPath { get; set; }
 

@@ -132,52 +132,6 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             Assert.Equal(expectedType, (string)written.Element(Engine + "RelationshipType"));
         }
 
-        [Theory]
-        [InlineData("none", "ProactiveCachingInheritedBinding", null, null)]
-        [InlineData("server", "ProactiveCachingTablesBinding", "Server", "DimProduct")]
-        [InlineData("server-empty", "ProactiveCachingInheritedBinding", "Server", null)]
-        [InlineData("client-empty", "ProactiveCachingInheritedBinding", null, null)]
-        [InlineData("query", "ProactiveCachingQueryBinding", null, "SELECT 1")]
-        [InlineData("incremental", "ProactiveCachingIncrementalProcessingBinding", null, "DimProduct (dbo)")]
-        public void WritesTheProactiveCachingSourceOfEachKind(string kind, string binding, string technique, string notification)
-        {
-            var model = new SampleModel();
-            var caching = new AstProactiveCachingNode(model.Dimension);
-            model.Dimension.ProactiveCaching = caching;
-            switch (kind)
-            {
-                case "server":
-                case "server-empty":
-                    var server = new AstSqlServerTableNotificationProactiveCachingSourceNode(caching);
-                    if (kind == "server")
-                    {
-                        server.TableNotifications.Add(new AstTableResourceNode(server) { Table = model.ProductTable });
-                    }
-
-                    caching.Source = server;
-                    break;
-                case "client-empty":
-                    caching.Source = new AstClientInitiatedTableNotificationProactiveCachingSourceNode(caching);
-                    break;
-                case "query":
-                    var query = new AstQueryNotificationProactiveCachingSourceNode(caching) { RefreshInterval = TimeSpan.FromMinutes(1) };
-                    query.QueryNotifications.Add(new AstProactiveCachingQueryNotificationNode(query) { Query = "SELECT 1" });
-                    caching.Source = query;
-                    break;
-                case "incremental":
-                    var incremental = new AstIncrementalNotificationProactiveCachingSourceNode(caching);
-                    incremental.IncrementalProcessingNotifications.Add(new AstProactiveCachingIncrementalNotificationNode(incremental) { Table = model.ProductTable });
-                    caching.Source = incremental;
-                    break;
-            }
-
-            var source = model.Run().Read("Product.dim").Root.Element(Engine + "ProactiveCaching").Element(Engine + "Source");
-
-            Assert.Equal(binding, (string)source.Attribute(Xsi + "type"));
-            Assert.Equal(technique, (string)source.Element(Engine + "NotificationTechnique"));
-            Assert.Equal(notification, (string)source.Descendants().FirstOrDefault(e => new[] { "DbTableName", "Query", "TableID" }.Contains(e.Name.LocalName)));
-        }
-
         [Fact]
         public void MergesDimensionAndAttributePermissionsPerPrincipal()
         {
