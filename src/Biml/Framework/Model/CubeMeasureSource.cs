@@ -16,6 +16,7 @@ using System.Text;
 using Ixvatro.Utility.Common;
 using Ixvatro.Utility.Tuples;
 using Ixvatro.Flow.FlowFramework.Validation;
+using Ixvatro.Utility.Extensions;
 using Ixvatro.Utility.Xml;
 using Ixvatro.Utility.Online;
 

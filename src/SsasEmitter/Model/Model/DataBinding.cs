@@ -16,6 +16,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
     using Ixvatro.Utility.Xml;
     using Ixvatro.Utility.Online;
     using Ixvatro.Utility.ComponentModel;
+    using Ixvatro.Utility.Extensions;
     
     /// <summary>
     /// DataBinding class
