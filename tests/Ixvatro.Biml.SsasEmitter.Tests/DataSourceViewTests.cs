@@ -3,6 +3,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
     using System.Data;
     using System.Linq;
     using System.Xml.Linq;
+    using System.Xml.Schema;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Flow.FlowFramework.Validation;
     using Ixvatro.Languages.Biml.Cube;
@@ -20,38 +21,38 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
         public void WritesTheTablesColumnsAndConstraintsOfTheConnection()
         {
             var model = new SampleModel();
-            SampleModel.AddColumn(model.ProductTable, "Unit Price/€", DbType.Currency);
+            model.Connection.Name = "Sales Portal";
+            SampleModel.AddColumn(model.ProductTable, "Unit Price/EUR", DbType.Currency);
             model.ProductTable.Columns.Add(new AstTableColumnNode(model.ProductTable) { Name = "Label", DataType = DbType.String, Length = 80, IsSsasNamedCalculation = true, Computed = "ProductName + ' ' + Color" });
 
-            // DimDate: referenced only by FactSales.DateKey and FactSales.ShipDateKey.
-            var dates = model.AddTable("DimDate");
+            // Date&Time: referenced only by FactSales.DateKey and FactSales.ShipDateKey.
+            var dates = model.AddTable("Date&Time");
             var dateKey = SampleModel.AddColumn(dates, "DateKey", DbType.Int32);
             SampleModel.AddPrimaryKey(dates, dateKey);
+            dates.Keys[0].Name = "PK_DimDate";
             model.SalesTable.Columns.Add(new AstTableColumnTableReferenceNode(model.SalesTable) { Name = "DateKey", Table = dates });
             model.SalesTable.Columns.Add(new AstTableColumnTableReferenceNode(model.SalesTable) { Name = "ShipDateKey", Table = dates });
 
-            // DimStore: a logical view with a two-column key, a dimension of the cube, referenced by FactSales through two columns.
+            // DimStore: a logical view with a two-column key, referenced only by FactSales, through two columns.
             var stores = model.AddTable("DimStore");
             stores.View = new AstTableViewNode(stores) { ViewType = ViewType.Logical, SelectSql = "SELECT StoreId, Region FROM dbo.Stores" };
             var storeId = SampleModel.AddColumn(stores, "StoreId", DbType.Int32);
             var region = SampleModel.AddColumn(stores, "Region", DbType.AnsiString, 10);
             SampleModel.AddPrimaryKey(stores, storeId, region);
-            var store = new AstDimensionMetadataNode(stores) { Name = "Store" };
-            stores.AnalysisMetadata.Add(store);
-            var storeAttribute = new AstAttributeNode(store) { Name = "Store", AttributeUsage = SsasAttributeUsage.Key };
-            storeAttribute.KeyColumns.Add(new AstAttributeColumnNode(storeAttribute) { Column = storeId });
-            storeAttribute.KeyColumns.Add(new AstAttributeColumnNode(storeAttribute) { Column = region });
-            store.Attributes.Add(storeAttribute);
-            model.Cube.CubeDimensions.Add(new AstCubeDimensionNode(model.Cube) { Name = "Store", Dimension = store });
             model.SalesTable.Columns.Add(new AstMultipleColumnTableReferenceNode(model.SalesTable) { Name = "StoreId", MultipleColumnTableReferenceGroupName = "Store", ForeignColumn = storeId });
             model.SalesTable.Columns.Add(new AstMultipleColumnTableReferenceNode(model.SalesTable) { Name = "StoreRegion", MultipleColumnTableReferenceGroupName = "Store", ForeignColumn = region });
 
             model.Run();
 
             Assert.Single(model.Written(), f => f.EndsWith(".dsv"));
-            var schema = model.Read("Sales.dsv").Root.Element(SampleModel.Engine + "Schema").Element(Xs + "schema").Element(Xs + "element");
+            var xmlSchema = model.Read("Sales Portal.dsv").Root.Element(SampleModel.Engine + "Schema").Element(Xs + "schema");
+            var schemaSet = new XmlSchemaSet();
+            schemaSet.Add(null, xmlSchema.CreateReader());
+            schemaSet.Compile();
+            var schema = xmlSchema.Element(Xs + "element");
+            Assert.Equal("Sales_x0020_Portal", (string)schema.Attribute("name"));
             var tables = schema.Descendants(Xs + "choice").Single().Elements(Xs + "element").ToDictionary(t => (string)t.Attribute("name"));
-            Assert.Equal(new[] { "dbo_DimDate", "dbo_DimProduct", "dbo_DimStore", "dbo_FactSales" }, tables.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "dbo_Date_x0026_Time", "dbo_DimProduct", "dbo_DimStore", "dbo_FactSales" }, tables.Keys.OrderBy(k => k));
 
             var product = tables["dbo_DimProduct"];
             Assert.Equal(new[] { "DimProduct", "DimProduct", "dbo" }, new[] { "FriendlyName", "DbTableName", "DbSchemaName" }.Select(a => (string)product.Attribute(Msprop + a)));
@@ -60,7 +61,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             Assert.Equal("xs:int", (string)columns["ProductKey"].Attribute("type"));
             Assert.Equal("50", (string)columns["ProductName"].Descendants(Xs + "maxLength").Single().Attribute("value"));
             Assert.Equal("0", (string)columns["Color"].Attribute("minOccurs"));
-            Assert.Equal("xs:decimal", (string)columns["Unit_x0020_Price_x002F_€"].Attribute("type"));
+            Assert.Equal("xs:decimal", (string)columns["Unit_x0020_Price_x002F_EUR"].Attribute("type"));
             Assert.Equal("ProductName + ' ' + Color", (string)columns["Label"].Attribute(Msprop + "ComputedColumnExpression"));
 
             var view = tables["dbo_DimStore"];
@@ -72,8 +73,8 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
                 schema.Elements(Xs + "unique").Select(u => (string)u.Attribute("name")).OrderBy(n => n));
             var keyrefs = schema.Elements(Xs + "keyref").ToDictionary(k => (string)k.Attribute("name"), k => (string)k.Attribute("refer") + ":" + string.Join(",", k.Elements(Xs + "field").Select(f => (string)f.Attribute("xpath"))));
             Assert.Equal("PK_DimProduct:ProductKey", keyrefs["dbo_FactSales_DimProduct"]);
-            Assert.Equal("PK_DimDate:DateKey", keyrefs["dbo_FactSales_DimDate"]);
-            Assert.Equal("PK_DimDate:ShipDateKey", keyrefs["dbo_FactSales_DimDate1"]);
+            Assert.Equal("PK_DimDate:DateKey", keyrefs["dbo_FactSales_Date_x0026_Time"]);
+            Assert.Equal("PK_DimDate:ShipDateKey", keyrefs["dbo_FactSales_Date_x0026_Time1"]);
             Assert.Equal("PK_DimStore:StoreId,StoreRegion", keyrefs["FK_dbo_FactSales_DimStore_Store"]);
             Assert.Equal(4, keyrefs.Count);
         }

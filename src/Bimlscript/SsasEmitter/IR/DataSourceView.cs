@@ -63,12 +63,12 @@ namespace Ixvatro.Biml.SsasEmitter.IR
             root.Add(new XElement(this._defaultNamespace + "DataSourceID", dataSourceName));
             root.Add(new XElement(this._defaultNamespace + "Schema"));
 
-            this._xmlSchema = new XmlSchema { Id = name };
+            this._xmlSchema = new XmlSchema { Id = EncodeSpecialCharactersAsHex(name, SpecialCharacters) };
             this._xmlSchema.Namespaces.Add(string.Empty, string.Empty);
             this._xmlSchema.Namespaces.Add("msdata", "urn:schemas-microsoft-com:xml-msdata");
             this._xmlSchema.Namespaces.Add("msprop", "urn:schemas-microsoft-com:xml-msprop");
 
-            this._schemaRootNode = new XmlSchemaElement { Name = name, UnhandledAttributes = new XmlAttribute[2] };
+            this._schemaRootNode = new XmlSchemaElement { Name = EncodeSpecialCharactersAsHex(name, SpecialCharacters), UnhandledAttributes = new XmlAttribute[2] };
             this._schemaRootNode.UnhandledAttributes[0] = CreateAttribute("msdata", "IsDataSet", "urn:schemas-microsoft-com:xml-msdata", true);
             this._schemaRootNode.UnhandledAttributes[1] = CreateAttribute("msdata", "UseCurrentLocale", "urn:schemas-microsoft-com:xml-msdata", true);
 
@@ -199,7 +199,7 @@ namespace Ixvatro.Biml.SsasEmitter.IR
             if (column.ForeignKeyNameOverride == null)
             {
                 var num = 0;
-                var name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}", element.Name, ((AstTableNode)uniqueKey.ParentItem).Name);
+                var name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}", element.Name, EncodeSpecialCharactersAsHex(((AstTableNode)uniqueKey.ParentItem).Name, SpecialCharacters));
                 var referenceConstraintName = name;
 
                 while (this._referenceConstraintNames.Contains(referenceConstraintName))
@@ -248,7 +248,7 @@ namespace Ixvatro.Biml.SsasEmitter.IR
             if (overrideName == null)
             {
                 var num = 0;
-                var name = string.Format(CultureInfo.InvariantCulture, "FK_{0}_{1}_{2}", element.Name, ((AstTableNode)uniqueKey.ParentItem).Name, columns[0].MultipleColumnTableReferenceGroupName);
+                var name = string.Format(CultureInfo.InvariantCulture, "FK_{0}_{1}_{2}", element.Name, EncodeSpecialCharactersAsHex(((AstTableNode)uniqueKey.ParentItem).Name, SpecialCharacters), columns[0].MultipleColumnTableReferenceGroupName);
                 var referenceConstraintName = name;
 
                 while (this._referenceConstraintNames.Contains(referenceConstraintName))
@@ -272,6 +272,9 @@ namespace Ixvatro.Biml.SsasEmitter.IR
                 constaint.Fields.Add(
                     new XmlSchemaXPath { XPath = EncodeSpecialCharactersAsHex(column.Name, SpecialCharacters) });
             }
+
+            // Make sure the referenced table is added to the view as well.
+            this.AddTable(columns[0].ForeignTable);
 
             return constaint;
         }
