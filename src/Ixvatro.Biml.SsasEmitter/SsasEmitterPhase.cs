@@ -226,7 +226,7 @@ namespace Ixvatro.Biml.SsasEmitter
 
                 sb = new CulturedStringBuilder();
 
-                var partitions = PartitionTranslator.ToEmitterModel(cube);
+                var partitions = PartitionTranslator.ToEmitterModel(cubeName, cube);
 
                 partitions.GetBimlFragment(sb, 0, true);
 
@@ -301,7 +301,7 @@ namespace Ixvatro.Biml.SsasEmitter
         private static IEnumerable<AstPrincipalNode> GetIncludedPrincipals(AstRootNode rootNode, AstCubeProjectNode project)
         {
             // Cubes
-            var projectCubes = project.Cubes.Where(i => i.IncludeConnections).Select(i => i.Cube).ToList();
+            var projectCubes = project.Cubes.Select(i => i.Cube).ToList();
 
             // Cube dimensions
             var cubeDimensions = project.Cubes.Where(i => i.IncludeDimensions)

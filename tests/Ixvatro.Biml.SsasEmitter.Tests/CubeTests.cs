@@ -175,6 +175,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             var auditors = new AstPrincipalNode(model.Sample.Root) { Name = "Auditors", PrincipalType = PrincipalType.WindowsGroup };
             auditors.Permissions.Add(new AstCubeCellPermissionNode(auditors) { Cube = model.Sample.Cube, ReadWritePermissions = "1=1", ReadContingentPermissions = "2=2" });
             model.Sample.Root.Principals.Add(auditors);
+            model.Sample.Principal.Permissions.Add(new AstCubeDimensionAttributePermissionNode(model.Sample.Principal) { CubeDimension = model.ShipProduct, Attribute = model.Sample.ProductAttribute, AllowedMemberSet = "{[Ship Product].[Product].&[1]}" });
 
             var permissions = model.Sample.Run().Read("Sales.cube").Root.Element(Engine + "CubePermissions").Elements().ToList();
 
@@ -184,7 +185,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             Assert.Equal(new[] { "None", "None" }, new[] { "Read", "Write" }.Select(n => (string)permissions[1].Element(Engine + n)));
             var readerDimensions = permissions[0].Descendants(Engine + "DimensionPermission").ToList();
             Assert.Equal(new[] { "Product:Allowed:", "Ship Product:Allowed:Allowed" }, readerDimensions.Select(d => string.Join(":", new[] { "CubeDimensionID", "Read", "Write" }.Select(n => (string)d.Element(Engine + n)))));
-            Assert.Equal("{[Product].[Color].&[Red]}", (string)readerDimensions[0].Descendants(Engine + "AllowedSet").Single());
+            Assert.Equal(new[] { "{[Product].[Color].&[Red]}", "{[Ship Product].[Product].&[1]}" }, readerDimensions.Select(d => (string)d.Descendants(Engine + "AllowedSet").Single()));
             Assert.Equal(
                 new[] { "ReadWrite:1=1", "ReadContingent:2=2" },
                 permissions[1].Descendants(Engine + "CellPermission").Select(c => (string)c.Element(Engine + "Access") + ":" + (string)c.Element(Engine + "Expression")));

@@ -44,10 +44,13 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             model.MeasureGroup.AggregationDesigns.Add(design);
             dsvPartition.AggregationDesign = design;
             model.Cube.CubeMeasureGroups.Add(new AstCubeMeasureGroupNode(model.Cube) { Name = "Empty", Fact = model.Fact });
+            model.Cube.OutputCubeLabel = "Sales Cube";
 
             model.Run();
 
-            var measureGroup = model.Read("Sales.partitions").Root.Element(Engine + "MeasureGroups").Elements().Single();
+            var cubePartitions = model.Read("Sales Cube.partitions").Root;
+            Assert.Equal((string)model.Read("Sales Cube.cube").Root.Element(Engine + "ID"), (string)cubePartitions.Element(Engine + "ID"));
+            var measureGroup = cubePartitions.Element(Engine + "MeasureGroups").Elements().Single();
             Assert.Equal("Sales", (string)measureGroup.Element(Engine + "ID"));
             var partitions = measureGroup.Element(Engine + "Partitions").Elements().ToList();
             Assert.Equal(new[] { "DsvTableBinding", "QueryBinding", "TableBinding" }, partitions.Select(p => (string)p.Element(Engine + "Source").Attribute(Xsi + "type")));
@@ -69,7 +72,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
                 aggregationDesign.Element(Engine + "Aggregations").Elements().Select(a => (string)a.Descendants(Engine + "AttributeID").Single()));
 
             var cube = model.Read("Analysis.dwproj").Root.Element("Cubes").Element("ProjectItem");
-            Assert.Equal("Sales.partitions", (string)cube.Element("Dependencies").Element("ProjectItem").Element("Name"));
+            Assert.Equal("Sales Cube.partitions", (string)cube.Element("Dependencies").Element("ProjectItem").Element("Name"));
         }
 
         [Fact]

@@ -50,7 +50,8 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             model.Root.Principals.Add(auditors);
 
             var retail = new AstCubeProjectNode(model.Root) { Name = "Retail" };
-            retail.Cubes.Add(new AstCubeReferenceNode(retail) { Cube = model.Cube, IncludeDimensions = true });
+            retail.Cubes.Add(new AstCubeReferenceNode(retail) { Cube = model.Cube, IncludeDimensions = true, IncludeConnections = false });
+            retail.Connections.Add(new AstConnectionReferenceNode(retail) { Connection = model.Connection });
             var stock = new AstCubeProjectNode(model.Root) { Name = "Stock", ProjectSubpath = "Stock" };
             stock.Cubes.Add(new AstCubeReferenceNode(stock) { Cube = inventory });
             stock.Dimensions.Add(new AstDimensionReferenceNode(stock) { Dimension = store });

@@ -8,10 +8,10 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 {
     internal static class PartitionTranslator
     {
-        public static CubePartition ToEmitterModel(Languages.Biml.Cube.AstCubeNode astCubeNode)
+        public static CubePartition ToEmitterModel(string outputLabel, Languages.Biml.Cube.AstCubeNode astCubeNode)
         {
             CubePartition cubePartition = new CubePartition(null);
-            cubePartition.ID = astCubeNode.Name;
+            cubePartition.ID = outputLabel;
             cubePartition.XsdNamespace = "http://www.w3.org/2001/XMLSchema";
             cubePartition.XsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
             cubePartition.Ddl2Namespace = "http://schemas.microsoft.com/analysisservices/2003/engine/2";

@@ -103,7 +103,9 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                         cubePermissions.Add(currentCubePermission);
                     }
 
-                    currentCubePermission.DimensionPermissions.Add(ToCubeDimensionPermission(cubeDimensionPermissionNode, currentCubePermission, context));
+                    CubeDimensionPermission cubeDimensionPermission = ToCubeDimensionPermission(cubeDimensionPermissionNode, currentCubePermission, context);
+                    cubeDimensionPrincipalsToPermissions[cubeDimensionPermissionNode.Principal] = cubeDimensionPermission;
+                    currentCubePermission.DimensionPermissions.Add(cubeDimensionPermission);
                 }
 
                 foreach
