@@ -1230,7 +1230,7 @@ using Ixvatro.Biml.SsasEmitter.Model;
 		
 		protected override bool HasAnyBimlChildNodes()
 		{
-			if(this.Source != null)
+			if(this.Source != null || this.SilenceInterval != default(TimeSpan) || this.SilenceOverrideInterval != default(TimeSpan) || this.ForceRebuildInterval != default(TimeSpan) || this.Enabled || this.AggregationStorage != StorageType.Regular || this.OnlineMode != ProactiveCachingOnlineMode.Immediate || this.Latency != default(TimeSpan))
 			{
 				return true;
 			}

@@ -21,7 +21,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
         private const string Xsi = "http://www.w3.org/2001/XMLSchema-instance";
         private static readonly XNamespace Engine = SampleModel.Engine;
 
-        /// <summary>The database of ModelTests with typed bindings, an attribute translation, a partition, proactive caching and a role, and a mining structure with a column, a model with a column, an algorithm parameter and a permission.</summary>
+        /// <summary>The database of ModelTests with typed bindings, an attribute translation, a partition, proactive caching with and without a source and a role, and a mining structure with a column, a model with a column, an algorithm parameter and a permission, text values holding markup characters.</summary>
         private static AstNode[] BuildModel()
         {
             var database = ModelTests.BuildDatabase();
@@ -46,17 +46,21 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             var measureGroup = cube.MeasureGroups[0];
             var partition = new Partition(measureGroup) { ID = "Sales", Name = "Sales", StorageMode = StorageMode.Molap, ProcessingMode = ProcessingMode.Regular, CurrentStorageMode = StorageMode.Molap };
             partition.Source = new QueryPartitionSource(partition) { DataSourceID = "Sales", QueryDefinition = "SELECT * FROM dbo.Sales", XsiBindingType = XsiSourceBindingType.QueryBinding };
+            partition.ProactiveCaching = new ProactiveCaching(partition) { Enabled = true, OnlineMode = ProactiveCachingOnlineMode.OnCacheComplete, Latency = System.TimeSpan.FromMinutes(5) };
             measureGroup.Partitions.Add(partition);
             var caching = new ProactiveCaching(measureGroup) { Enabled = true, OnlineMode = ProactiveCachingOnlineMode.OnCacheComplete };
             caching.Source = new TableNotificationProactiveCachingSource(caching) { XsiSourceBindingType = XsiProactiveCachingBinding.ProactiveCachingTablesBinding, NotificationTechnique = NotificationTechnique.Client };
             measureGroup.ProactiveCaching = caching;
 
             var structure = new MiningStructure(database) { ID = "Buyers", Name = "Buyers", HoldoutMaxPercent = 30 };
-            structure.Columns.Add(new MiningStructureColumn(structure) { ID = "Customer", Name = "Customer", IsKey = true, Content = DataMiningContent.Discrete });
+            var column = new MiningStructureColumn(structure) { ID = "Customer", Name = "Customer", IsKey = true, Content = DataMiningContent.Discrete };
+            column.ClassifiedColumns.Add(new DataMiningClassifiedColumn(column) { ClassifiedColumnName = "R&D <Customer>" });
+            column.ModelingFlags.Add(new DataMiningModelingFlag(column) { ModelingFlagName = "R&D <NOT NULL>" });
+            structure.Columns.Add(column);
             var model = new MiningModel(structure) { ID = "Clusters", Name = "Clusters", Algorithm = DataMiningAlgorithm.Microsoft_Clustering };
             model.Columns.Add(new MiningModelColumn(model) { ID = "Customer", Name = "Customer", SourceColumnID = "Customer", Usage = MiningModelColumnUsage.Key });
             var parameter = new MiningModelAlgorithmParameter(model) { Name = "CLUSTER_COUNT" };
-            parameter.Value = new MiningModelAlgorithmParameterValue(parameter) { ParameterValueType = "xsd:int", Value = "4" };
+            parameter.Value = new MiningModelAlgorithmParameterValue(parameter) { ParameterValueType = "xsd:string", Value = "R&D <4>" };
             model.AlgorithmParameters.Add(parameter);
             model.MiningModelPermissions.Add(new DataMiningPermission(model) { ID = "Readers", Name = "Readers", RoleID = "Readers", Read = PermissionAllowedValue.Allowed, AllowDrillThrough = true });
             structure.MiningModels.Add(model);
@@ -128,7 +132,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             var model0 = structure.Element(None + "MiningModels").Element(None + "MiningModel");
             Assert.Equal("Customer", (string)model0.Element(None + "Columns").Element(None + "Column").Element(None + "SourceColumnID"));
             var value = model0.Element(None + "AlgorithmParameters").Element(None + "AlgorithmParameter").Element(None + "Value");
-            Assert.Equal(("xsd:int", "4"), ((string)value.Attribute(XName.Get("type", Xsi)), value.Value));
+            Assert.Equal(("xsd:string", "R&D <4>"), ((string)value.Attribute(XName.Get("type", Xsi)), value.Value));
             Assert.Equal("true", (string)model0.Element(None + "MiningModelPermissions").Element(None + "MiningModelPermission").Element(None + "AllowDrillThrough"));
         }
 
@@ -145,7 +149,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             Assert.Equal("(* données)", Assert.IsType<AttributeTranslation>(database.Dimensions[0].Attributes[0].Translations[0]).MembersWithDataCaption);
             Assert.IsType<QueryPartitionSource>(database.Cubes[0].MeasureGroups[0].Partitions[0].Source);
             Assert.IsType<TableNotificationProactiveCachingSource>(database.Cubes[0].MeasureGroups[0].ProactiveCaching.Source);
-            Assert.Equal("xsd:int", structure.MiningModels[0].AlgorithmParameters[0].Value.ParameterValueType);
+            Assert.Equal("xsd:string", structure.MiningModels[0].AlgorithmParameters[0].Value.ParameterValueType);
         }
 
         [Fact]
@@ -166,6 +170,8 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
 
             Assert.True(cube.StructureEquals(duplicate));
             Assert.Same(cube.ParentItem, duplicate.ParentItem);
+            duplicate.Name = "Sales Copy";
+            Assert.False(cube.StructureEquals(duplicate));
             var originals = new HashSet<AstNode>(Nodes(cube));
             var copies = Nodes(duplicate).ToList();
             Assert.Equal(originals.Count, copies.Count);

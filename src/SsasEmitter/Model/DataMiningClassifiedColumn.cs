@@ -205,7 +205,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
         }
         
         protected override void ParseSelf(System.Xml.Linq.XElement selfElement, ParserContext context) {
-            string selfNode = String.Join(string.Empty, selfElement.Nodes().Select(i => i.ToString()).ToArray());
+            string selfNode = String.Join(string.Empty, selfElement.Nodes().Select(i => i is XText ? ((XText)i).Value : i.ToString()).ToArray());
             this.ClassifiedColumnName = selfNode;
             selfElement.AddAnnotation(this);
             selfElement.AddAnnotation("ClassifiedColumnName");

@@ -377,7 +377,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 		protected override void ParseSelf(XElement selfElement, ParserContext context)
 		{
             //Anything within this tag will be considered content, but anything within an attribute tag will be skipped
-            var newSelfContent = string.Join(string.Empty, selfElement.Nodes().Select(i => i.ToString()).ToArray());
+            var newSelfContent = string.Join(string.Empty, selfElement.Nodes().Select(i => i is XText ? ((XText)i).Value : i.ToString()).ToArray());
 					Value = newSelfContent;
 					selfElement.AddAnnotation(this);
 					selfElement.AddAnnotation("Value");

@@ -432,6 +432,11 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 return false;
             }
 
+            if (this.Name != value.Name)
+            {
+                return false;
+            }
+
             if (this.Description != value.Description)
             {
                 return false;

@@ -186,7 +186,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
         }
 
         protected override void ParseSelf(System.Xml.Linq.XElement selfElement, Ixvatro.Flow.FlowFramework.Engine.ParserContext context) {
-            string s = string.Join(string.Empty, selfElement.Nodes().Select(i => i.ToString()).ToArray());
+            string s = string.Join(string.Empty, selfElement.Nodes().Select(i => i is System.Xml.Linq.XText ? ((System.Xml.Linq.XText)i).Value : i.ToString()).ToArray());
             this.ModelingFlagName = s;
             selfElement.AddAnnotation(this);
             selfElement.AddAnnotation("ModelingFlagName");
