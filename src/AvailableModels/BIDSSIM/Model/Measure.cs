@@ -1161,6 +1161,18 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 			{
 				return true;
 			}
+			if ((this.AggregateFunction != Ixvatro.Biml.SsasEmitter.Model.AggregateFunction.Sum))
+			{
+				return true;
+			}
+			if ((this.DataType != Ixvatro.Biml.SsasEmitter.Model.DataType.Inherited))
+			{
+				return true;
+			}
+			if ((this.Visible != true))
+			{
+				return true;
+			}
 			return base.HasAnyBimlChildNodes();
 		}
 	}
