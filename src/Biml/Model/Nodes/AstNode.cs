@@ -626,6 +626,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 								emittableItem.Emit = false;
 								break;
 							case Ixvatro.Flow.FlowFramework.Files.XmlIRDocumentType.ChangesOnly:
+							case Ixvatro.Flow.FlowFramework.Files.XmlIRDocumentType.ObjectSerialization:
 								emittableItem.Emit = false;
 								break;
 							default:
