@@ -7,6 +7,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
     using System.Xml.Linq;
     using Ixvatro.Flow.FlowFramework;
     using Ixvatro.Flow.FlowFramework.Model;
+    using Ixvatro.Flow.FlowFramework.Validation;
     using Ixvatro.Languages.Biml;
     using Ixvatro.Languages.Biml.Cube;
     using Ixvatro.Languages.Biml.Cube.Action;
@@ -101,6 +102,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
         [InlineData(ActionTargetType.AttributeMembers, "Product.Color", "[Product].[Color]")]
         [InlineData(ActionTargetType.DimensionMembers, "Sales.Ship Product", "[Ship Product]")]
         [InlineData(ActionTargetType.Hierarchy, "Sales.Product.Products", "[Product].[Products]")]
+        [InlineData(ActionTargetType.Hierarchy, "Sales.Ship Product.Product", "[Ship Product].[Product]")]
         [InlineData(ActionTargetType.Level, "Product.Products.Color", "[Product].[Products].[Color]")]
         public void WritesTheTargetOfAStandardAction(ActionTargetType targetType, string target, string expected)
         {
@@ -112,6 +114,29 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
 
             Assert.Equal(expected, (string)action.Element(Engine + "Target") ?? string.Empty);
             Assert.Equal(targetType.ToString(), (string)action.Element(Engine + "TargetType"));
+        }
+
+        [Theory]
+        [InlineData(ActionTargetType.AttributeMembers, "Product.Size", null)]
+        [InlineData(ActionTargetType.DimensionMembers, "Sales.Store", null)]
+        [InlineData(ActionTargetType.Hierarchy, "Sales.Ship Product.Sizes", null)]
+        [InlineData(ActionTargetType.Cube, null, "Size")]
+        [InlineData(ActionTargetType.Cube, null, "Sales.Sales.Quantity")]
+        [InlineData(ActionTargetType.Cube, null, "Product.Size")]
+        public void ReportsAnActionTargetOrDrillthroughColumnThatNamesNothing(ActionTargetType targetType, string target, string column)
+        {
+            var model = new CubeModel();
+            model.Browse.TargetType = targetType;
+            model.Browse.Target = target;
+            if (column != null)
+            {
+                model.Details.Columns.Add(column);
+            }
+
+            Assert.Throws<AlreadyReportedValidationException>(() => model.Sample.Run());
+
+            var error = Assert.Single(model.Sample.Reporter.Messages, m => m.Severity == Severity.Error);
+            Assert.StartsWith("Could not resolve reference to '" + (target ?? column) + "'", error.Message);
         }
 
         [Fact]
@@ -270,14 +295,14 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
                 cube.MdxScripts.Add(Script);
 
                 Browse = new AstStandardActionNode(cube) { Name = "Browse", ActionType = ActionType.Url, Expression = "\"http://x/\" + [Product].[Product].CurrentMember.Name", TargetType = ActionTargetType.AttributeMembers, Target = "Product.Product" };
-                var details = new AstDrillThroughActionNode(cube) { Name = "Details", Target = "Sales.Sales", MaximumRows = 100 };
-                details.Columns.Add("Sales.Sales.Sales Amount");
-                details.Columns.Add("Product.Color");
+                Details = new AstDrillThroughActionNode(cube) { Name = "Details", Target = "Sales.Sales", MaximumRows = 100 };
+                Details.Columns.Add("Sales.Sales.Sales Amount");
+                Details.Columns.Add("Product.Color");
                 var report = new AstReportActionNode(cube) { Name = "Report", ReportServer = "reports", Path = "Sales/Detail", TargetType = ActionTargetType.Cube };
                 report.ReportParameters.Add(new AstReportActionParameterMappingNode(report) { Name = "Product", Value = "[Product].[Product].CurrentMember.Name" });
                 report.ReportFormatParameters.Add(new AstReportActionParameterMappingNode(report) { Name = "rs:Format", Value = "PDF" });
                 cube.Actions.Add(Browse);
-                cube.Actions.Add(details);
+                cube.Actions.Add(Details);
                 cube.Actions.Add(report);
 
                 var view = new AstPerspectiveNode(cube) { Name = "Sales View", DefaultMeasure = m.Measure };
@@ -308,6 +333,8 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             public AstMdxScriptNode Script { get; }
 
             public AstStandardActionNode Browse { get; }
+
+            public AstDrillThroughActionNode Details { get; }
         }
     }
 }

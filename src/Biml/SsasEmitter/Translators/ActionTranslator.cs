@@ -145,7 +145,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                         // Not an attribute or a measure, maybe it is a measure group referenced measure or an attribute
                         // in a fully qualified manner.
                         int lastDotIndex = columnReference.LastIndexOf(".", StringComparison.CurrentCulture);
-                        string prefix = columnReference.Substring(0, lastDotIndex);
+                        string prefix = lastDotIndex < 0 ? columnReference : columnReference.Substring(0, lastDotIndex);
 
                         AstCubeMeasureGroupNode measureGroup = (AstCubeMeasureGroupNode)astDrillThroughActionNode.SymbolTable[
                             typeof(AstCubeMeasureGroupNode),
@@ -161,6 +161,14 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                             if (measureReferenceNode != null)
                             {
                                 emitterDrillThroughActionNode.Columns.Add(ToMeasureBinding(measureReferenceNode.Measure, emitterDrillThroughActionNode));
+                            }
+                            else
+                            {
+                                UnboundReferencesValidator.ReportUnboundReference(astDrillThroughActionNode,
+                                    "Columns", columnReference, "Target Column", columnReference,
+                                    context.RunnableContext.ValidationReporter);
+
+                                throw new AlreadyReportedValidationException();
                             }
                         }
                         else
@@ -180,6 +188,14 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                                     emitterDrillThroughActionNode.Columns.Add(ToCubeAttributeBinding(attributeReference.Attribute,
                                         cubeDimension, (AstCubeNode)astDrillThroughActionNode.ParentItem,
                                         emitterDrillThroughActionNode));
+                                }
+                                else
+                                {
+                                    UnboundReferencesValidator.ReportUnboundReference(astDrillThroughActionNode,
+                                        "Columns", columnReference, "Target Column", columnReference,
+                                        context.RunnableContext.ValidationReporter);
+
+                                    throw new AlreadyReportedValidationException();
                                 }
                             }
                             else
@@ -271,7 +287,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                 case ActionTargetType.Cube:
                     return "CURRENTCUBE";
                 case ActionTargetType.DimensionMembers:
-                    return TranslateDimensionMemberTarget(astActionNode);
+                    return TranslateDimensionMemberTarget(astActionNode, context);
                 case ActionTargetType.Hierarchy:
                 case ActionTargetType.HierarchyMembers:
                     return TranslateHierarchyTarget(astActionNode, context);
@@ -305,9 +321,8 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     hierarchy = (cubeDimension.Hierarchies.Count == 0) ?
                         cubeDimension.Dimension.AttributeHierarchies.FirstOrDefault(item =>
                             item.Name == attributeOrHierarchyName) :
-                        cubeDimension.Hierarchies.FirstOrDefault(item =>
-                            item.DimensionHierarchy.Name == attributeOrHierarchyName)
-                            .DimensionHierarchy;
+                        cubeDimension.Hierarchies.Select(item => item.DimensionHierarchy).FirstOrDefault(item =>
+                            item.Name == attributeOrHierarchyName);
                 }
 
                 AstAttributeNode attribute = null;
@@ -317,8 +332,8 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     attribute = (cubeDimension.Attributes.Count == 0) ?
                         cubeDimension.Dimension.Attributes.FirstOrDefault(item =>
                             item.Name == attributeOrHierarchyName) :
-                        cubeDimension.Attributes.FirstOrDefault(item =>
-                            item.Attribute.Name == attributeOrHierarchyName).Attribute;
+                        cubeDimension.Attributes.Select(item => item.Attribute).FirstOrDefault(item =>
+                            item.Name == attributeOrHierarchyName);
                 }
 
                 if (cubeDimension != null && (hierarchy != null || attribute != null))
@@ -336,13 +351,22 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             throw new AlreadyReportedValidationException();
         }
 
-        private static string TranslateDimensionMemberTarget(AstActionNode astActionNode)
+        private static string TranslateDimensionMemberTarget(AstActionNode astActionNode, Context context)
         {
             AstCubeDimensionNode cubeDimension = (AstCubeDimensionNode)astActionNode.SymbolTable[
                     typeof(AstCubeDimensionNode), astActionNode.Target];
 
-            return string.Format(CultureInfo.InvariantCulture,
-                @"[{0}]", cubeDimension.Name);
+            if (cubeDimension != null)
+            {
+                return string.Format(CultureInfo.InvariantCulture,
+                    @"[{0}]", cubeDimension.Name);
+            }
+
+            UnboundReferencesValidator.ReportUnboundReference(astActionNode,
+                "Target", astActionNode.Target, "Action Target", astActionNode.Target,
+                context.RunnableContext.ValidationReporter);
+
+            throw new AlreadyReportedValidationException();
         }
 
         private static string TranslateLevelTarget(AstActionNode astActionNode, Context context)
@@ -368,9 +392,8 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     hierarchy = (cubeDimension.Hierarchies.Count == 0) ?
                         cubeDimension.Dimension.AttributeHierarchies.FirstOrDefault(item => 
                             item.Name == hierarchyName) :
-                        cubeDimension.Hierarchies.FirstOrDefault(item =>
-                            item.DimensionHierarchy.Name == hierarchyName)
-                            .DimensionHierarchy;
+                        cubeDimension.Hierarchies.Select(item => item.DimensionHierarchy).FirstOrDefault(item =>
+                            item.Name == hierarchyName);
                 }
 
                 AstDimensionHierarchyLevelNode level = null;
@@ -408,15 +431,18 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     typeof (AstCubeDimensionNode),
                     string.Format(CultureInfo.InvariantCulture, "{0}.{1}", cubeName, cubeDimensionName)];
 
-                AstCubeAttributeReferenceNode attributeReference = cubeDimension.Attributes.FirstOrDefault(item =>
+                AstCubeAttributeReferenceNode attributeReference = cubeDimension == null ? null : cubeDimension.Attributes.FirstOrDefault(item =>
                                     item.Attribute.Name == attributeName);
 
                 AstAttributeNode attribute = attributeReference == null ? 
-                    cubeDimension.Dimension.Attributes.First(item => item.Name == attributeName) : 
+                    (cubeDimension == null ? null : cubeDimension.Dimension.Attributes.FirstOrDefault(item => item.Name == attributeName)) : 
                     attributeReference.Attribute;
 
-                return String.Format(CultureInfo.InvariantCulture,
-                    @"[{0}].[{1}]", cubeDimension.Name, attribute.Name);
+                if (attribute != null)
+                {
+                    return String.Format(CultureInfo.InvariantCulture,
+                        @"[{0}].[{1}]", cubeDimension.Name, attribute.Name);
+                }
             }
 
             UnboundReferencesValidator.ReportUnboundReference(astActionNode,
