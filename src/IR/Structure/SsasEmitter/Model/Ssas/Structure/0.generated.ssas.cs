@@ -257,7 +257,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
         /// </summary>
         public static MeasureGroupDimension CreateMeasureGroupDimension(IFrameworkItem parentItem, object contextParameter, XElement element) {
             XAttribute type = element.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type");
-            switch (((XsiMeasureGroupDimensionType)(System.Enum.Parse(typeof(XsiMeasureGroupDimensionType), type == null ? string.Empty : type.Value, true)))) {
+            switch ((type == null ? XsiMeasureGroupDimensionType.RegularMeasureGroupDimension : ((XsiMeasureGroupDimensionType)(System.Enum.Parse(typeof(XsiMeasureGroupDimensionType), type.Value, true))))) {
                 case XsiMeasureGroupDimensionType.DegenerateMeasureGroupDimension:
                     return new MeasureGroupDegenerateDimension(parentItem);
                 case XsiMeasureGroupDimensionType.ReferenceMeasureGroupDimension:
