@@ -421,7 +421,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 		}
 		
 		protected override bool HasAnyBimlChildNodes() {
-			return this.Attributes.Count > 0 ||  base.HasAnyBimlChildNodes();
+			return this.Attributes.Count > 0 || this.Cardinality != Cardinality.Many ||  base.HasAnyBimlChildNodes();
 		}
 	}
 }
