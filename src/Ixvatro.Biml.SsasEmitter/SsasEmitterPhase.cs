@@ -205,7 +205,7 @@ namespace Ixvatro.Biml.SsasEmitter
             var cubeEmitWorkList =
                 project.Cubes
                     .Select(i => new Tuple<string, AstCubeNode>(i.OutputCubeLabel, i.Cube))
-                    .Where(i => i.Item2.BimlFile.EmitType == XmlIRDocumentType.Normal).ToList();
+                    .Where(i => i.Item2.BimlFile != null && i.Item2.BimlFile.EmitType == XmlIRDocumentType.Normal).ToList();
 
             foreach (var cubeTuple in cubeEmitWorkList)
             {
@@ -244,7 +244,12 @@ namespace Ixvatro.Biml.SsasEmitter
 
                 foreach (var mg in cube.CubeMeasureGroups)
                 {
-                    dataSourceViews[mg.Fact.Table.Connection.Name].AddTable(mg.Fact.Table);
+                    DataSourceView dsv;
+
+                    if (dataSourceViews.TryGetValue(mg.Fact.Table.Connection.Name, out dsv))
+                    {
+                        dsv.AddTable(mg.Fact.Table);
+                    }
                 }
             }
         }

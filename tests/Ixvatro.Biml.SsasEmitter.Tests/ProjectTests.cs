@@ -86,19 +86,20 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
         }
 
         [Fact]
-        public void ADimensionWhoseConnectionHasNoDataSourceViewIsWarnedOf()
+        public void ADimensionWhoseConnectionHasNoDataSourceViewIsWarnedOfAndACubeIsStillWritten()
         {
             var model = new SampleModel();
             var store = AddDimension(model, "Store", new AstDbConnectionNode(model.Root) { Name = "Warehouse", ConnectionString = "Data Source=localhost" });
             var project = new AstCubeProjectNode(model.Root) { Name = "Stores" };
             project.Dimensions.Add(new AstDimensionReferenceNode(project) { Dimension = store, IncludeConnections = false });
+            project.Cubes.Add(new AstCubeReferenceNode(project) { Cube = model.Cube, IncludeConnections = false });
             model.Root.Projects.Add(project);
             model.Run();
 
             var warning = Assert.Single(model.Reporter.Messages, m => m.Severity == Severity.Warning);
             Assert.Contains("connection Warehouse", warning.Message);
             Assert.Contains("dimension Store", warning.Message);
-            Assert.Equal(new[] { "Store.dim", "Stores.database", "Stores.dwproj" }, model.Written().OrderBy(f => f, System.StringComparer.Ordinal));
+            Assert.Equal(new[] { "Readers.role", "Sales.cube", "Sales.partitions", "Store.dim", "Stores.database", "Stores.dwproj" }, model.Written().OrderBy(f => f, System.StringComparer.Ordinal));
         }
 
         [Fact]
