@@ -700,7 +700,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         public void NotifyScopeBoundaryItemLabelChanged(string oldItemLabel, string newItemLabel)
         {
             string oldName = "." + this.Name;
-            this.OnScopedNameChanged(oldItemLabel + oldName, newItemLabel + oldName);
+            this.OnItemLabelChanged(oldItemLabel + oldName, newItemLabel + oldName);
         }
 
         protected void OnItemLabelChanged(string oldValue, string newValue)
