@@ -924,6 +924,11 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         protected override bool HasAnyBimlChildNodes()
         {
             if (RoleID != null) { return true; }
+            if (CreatedTimestamp != default(global::System.DateTime)) { return true; }
+            if (LastSchemaUpdate != default(global::System.DateTime)) { return true; }
+            if (Read != global::Ixvatro.Biml.SsasEmitter.Model.PermissionAllowedValue.Allowed) { return true; }
+            if (Write != global::Ixvatro.Biml.SsasEmitter.Model.PermissionAllowedValue.Allowed) { return true; }
+            if (AllowDrillThrough) { return true; }
             if (base.HasAnyBimlChildNodes())
             {
                 return true;
