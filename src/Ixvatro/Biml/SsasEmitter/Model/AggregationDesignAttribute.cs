@@ -425,7 +425,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
         protected override bool HasAnyBimlChildNodes()
         {
-            return AttributeID != null || base.HasAnyBimlChildNodes();
+            return AttributeID != null || EstimatedCount != 0 || base.HasAnyBimlChildNodes();
         }
     }
 }
