@@ -751,7 +751,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
         protected override bool HasAnyBimlChildNodes() {
             return (((this.Dimensions.Count > 0) 
                         || ((this.Aggregations.Count > 0) 
-                        || base.HasAnyBimlChildNodes())));
+                        || ((this.EstimatedRows != 0L) 
+                        || ((this.CreatedTimestamp != default(System.DateTime)) 
+                        || ((this.LastSchemaUpdate != default(System.DateTime)) 
+                        || base.HasAnyBimlChildNodes()))))));
         }
     }
 }
