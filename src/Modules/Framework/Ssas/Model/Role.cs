@@ -971,7 +971,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         
         protected override bool HasAnyBimlChildNodes()
         {
-        	return Members.Count > 0 || base.HasAnyBimlChildNodes();
+        	return Members.Count > 0 || CreatedTimestamp != DateTime.MinValue || LastSchemaUpdate != DateTime.MinValue || base.HasAnyBimlChildNodes();
         }
 
         #endregion
