@@ -915,7 +915,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         /// </summary>
         protected override bool HasAnyBimlChildNodes()
         {
-            return (this.AttributeID != null) || (this.AllowedSet != null) || (this.DeniedSet != null) || (this.DefaultMember != null) || base.HasAnyBimlChildNodes();
+            return (this.AttributeID != null) || (this.AllowedSet != null) || (this.DeniedSet != null) || (this.DefaultMember != null) || (this.VisualTotals != 0) || base.HasAnyBimlChildNodes();
         }
     }
 }
