@@ -340,7 +340,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
 
         protected override bool HasAnyBimlChildNodes() {
             return Translations.Count > 0
-            || CalculationReference != null || base.HasAnyBimlChildNodes()            ;
+            || CalculationReference != null || CalculationType != CalculationType.Member || base.HasAnyBimlChildNodes()            ;
         }
     }
 }
