@@ -876,7 +876,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         /// </summary>
         protected override bool HasAnyBimlChildNodes()
         {
-            return CellPermissions.Count > 0 || DimensionPermissions.Count > 0 || base.HasAnyBimlChildNodes();
+            return CellPermissions.Count > 0 || DimensionPermissions.Count > 0 || ReadSourceData != PermissionAllowedValue.Allowed || base.HasAnyBimlChildNodes();
         }
 		#endregion Emit
     }
