@@ -1134,6 +1134,11 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         protected override bool HasAnyBimlChildNodes()
         {
             return
+                this.DataType != Ixvatro.Biml.SsasEmitter.Model.DataType.Inherited ||
+                this.DataSize != 0 ||
+                this.NullProcessing != Ixvatro.Biml.SsasEmitter.Model.NullProcessing.Automatic ||
+                this.Trimming != Ixvatro.Biml.SsasEmitter.Model.Trimming.Right ||
+                (int)this.InvalidXmlCharacters != 0 ||
                 this.MimeType != null ||
                 this.Collation != null ||
                 this.Format != null ||
