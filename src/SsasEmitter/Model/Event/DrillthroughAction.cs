@@ -576,7 +576,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
 		protected override bool HasAnyBimlChildNodes()
 		{
-			return this.Columns.Count > 0 || base.HasAnyBimlChildNodes();
+			return this.Columns.Count > 0 || this.Default || this.MaximumRows != -1L || base.HasAnyBimlChildNodes();
 		}
 	}
 }
