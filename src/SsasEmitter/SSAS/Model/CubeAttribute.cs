@@ -750,6 +750,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         protected override bool HasAnyBimlChildNodes()
         {
             return ((null != this.AttributeID) 
+                        || (this.AggregationUsage != Ixvatro.Biml.SsasEmitter.Model.AggregationUsage.Default) 
+                        || (this.AttributeHierarchyEnabled != true) 
+                        || (this.AttributeHierarchyOptimizedState != Ixvatro.Biml.SsasEmitter.Model.OptimizedState.FullyOptimized) 
+                        || (this.AttributeHierarchyVisible != true) 
                         || base.HasAnyBimlChildNodes());
         }
     }
