@@ -418,7 +418,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model {
 		/// <exclude />
 		protected override Boolean HasAnyBimlChildNodes()
 		{
-			return this.Expression != null || base.HasAnyBimlChildNodes();
+			return this.Access != CellPermissionAccess.Read || this.Expression != null || base.HasAnyBimlChildNodes();
 		}
 	}
 }
