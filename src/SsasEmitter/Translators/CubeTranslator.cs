@@ -35,7 +35,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             cube.Collation = astCubeNode.Collation;
             cube.DefaultMeasure = ((astCubeNode.DefaultMeasure == null) ? null : string.Format(CultureInfo.CurrentCulture, "[Measures].[{0}]", astCubeNode.DefaultMeasure.Name));
             cube.Description = astCubeNode.CombineAnnotations(Languages.Biml.AnnotationType.Description, true);
-            cube.ErrorConfiguration = ErrorConfigurationTranslator.ToEmitterModel(astCubeNode.ErrorConfiguration, astCubeNode);
+            cube.ErrorConfiguration = ErrorConfigurationTranslator.ToEmitterModel(astCubeNode.ErrorConfiguration, cube);
             cube.EstimatedRows = astCubeNode.EstimatedRows;
             cube.ProactiveCaching = ProactiveCachingTranslator.ToEmitterModel(astCubeNode.ProactiveCaching, cube);
             cube.ProcessingMode = EnumTranslator.Convert<Languages.Biml.Cube.ProcessingMode, Model.ProcessingMode>(astCubeNode.ProcessingMode);
