@@ -6,6 +6,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
     using System.Xml.Linq;
     using Ixvatro.Flow.FlowFramework.Model;
     using Ixvatro.Flow.FlowFramework.Validation;
+    using Ixvatro.Languages.Biml;
     using Ixvatro.Languages.Biml.Cube;
     using Ixvatro.Languages.Biml.Dimension;
     using Ixvatro.Languages.Biml.Principal;
@@ -39,6 +40,10 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             product.Relationships.Add(new AstAttributeRelationshipNode(product) { Name = "Subcategory", ParentAttribute = model.ProductAttribute, ChildAttribute = subcategory, RelationshipType = RelationshipType.Rigid, Cardinality = CardinalityType.One });
             model.ProductAttribute.Translations.Add(new AstAttributeTranslationNode(model.ProductAttribute) { Language = Language.Lcid1036, Caption = "Produit", CaptionColumn = frenchName });
             product.Translations.Add(new AstTranslationNode(product) { Language = Language.Lcid1036, Caption = "Produits" });
+            foreach (var node in new AstNode[] { product, model.Hierarchy, model.Hierarchy.Levels[0] })
+            {
+                node.Annotations.Add(new AstAnnotationNode(node) { AnnotationType = AnnotationType.Description, Text = "About " + node.ItemLabel });
+            }
             product.ErrorConfiguration = new AstErrorConfigurationNode(product) { KeyErrorLimit = 7, KeyNotFound = ErrorConfigurationKeyNotFound.IgnoreError };
             product.ProactiveCaching = new AstProactiveCachingNode(product) { SilenceInterval = TimeSpan.FromSeconds(10) };
             var source = new AstClientInitiatedTableNotificationProactiveCachingSourceNode(product.ProactiveCaching);
@@ -73,6 +78,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             Assert.Equal(new[] { "dbo_DimProduct/SubcategoryName/WChar", "dbo_DimProduct/SubcategoryName/WChar" }, Bindings(subcategoryAttribute.Elements(Engine + "NameColumn").Concat(subcategoryAttribute.Elements(Engine + "ValueColumn"))));
             Assert.Equal("Subcategory", (string)Attribute(dimension, "Weight").Element(Engine + "OrderByAttributeID"));
             Assert.Equal(new[] { "Color", "Product" }, dimension.Descendants(Engine + "Level").Select(l => (string)l.Element(Engine + "SourceAttributeID")));
+            Assert.Equal(new[] { "About Product", "About Products", "About Color" }, new[] { dimension, dimension.Descendants(Engine + "Hierarchy").Single(), dimension.Descendants(Engine + "Level").First() }.Select(e => (string)e.Element(Engine + "Description")));
             Assert.Equal("7", (string)dimension.Element(Engine + "ErrorConfiguration").Element(Engine + "KeyErrorLimit"));
             Assert.Equal("IgnoreError", (string)dimension.Element(Engine + "ErrorConfiguration").Element(Engine + "KeyNotFound"));
             var cachingSource = dimension.Element(Engine + "ProactiveCaching").Element(Engine + "Source");

@@ -11,7 +11,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             var level = new HierarchyLevel(parentEmitterHierarchy)
             {
-                Description = astLevelNode.CombineAnnotations(AnnotationType.BimlAnnotation, true),
+                Description = astLevelNode.CombineAnnotations(AnnotationType.Description, true),
                 HideMemberIf = EnumTranslator.Convert<Ixvatro.Languages.Biml.Dimension.HierarchyLevelHideMemberIf, Model.HierarchyLevelHideMemberIf>(astLevelNode.HideMemberIf),
                 ID = astLevelNode.Name,
                 Name = astLevelNode.Name,
