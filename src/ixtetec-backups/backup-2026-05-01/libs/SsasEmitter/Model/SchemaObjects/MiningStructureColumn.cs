@@ -1542,7 +1542,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         /// <returns> Indicates whether any supported Biml child nodes exist. </returns>
 		protected override bool HasAnyBimlChildNodes()
 		{
-			return KeyColumns.Count > 0 || ModelingFlags.Count > 0 || ClassifiedColumns.Count > 0 || NameColumn != null || base.HasAnyBimlChildNodes();
+			return KeyColumns.Count > 0 || ModelingFlags.Count > 0 || ClassifiedColumns.Count > 0 || NameColumn != null
+				|| MiningColumnType != DataMiningType.Text || Content != DataMiningContent.Discrete
+				|| DiscretizationMethod != DataMiningDiscretizationMethod.Automatic || DiscretizationBucketCount != 0
+				|| IsKey || Distribution != DataMiningDistribution.Normal || base.HasAnyBimlChildNodes();
 		}
 	}
 }
