@@ -90,7 +90,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                     continue;
                 }
 
-                var emitterRelationship = new AttributeRelationship(astAttributeNode)
+                var emitterRelationship = new AttributeRelationship(attribute)
                                               {
                                                   Name = relationship.Name,
                                                   AttributeID = relationship.ChildAttribute.Name,
