@@ -13,7 +13,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             {
                 AllMemberName = astHierarchyNode.AllMemberName,
                 AllowDuplicateNames = astHierarchyNode.AllowDuplicateNames,
-                Description = astHierarchyNode.CombineAnnotations(AnnotationType.BimlAnnotation, true),
+                Description = astHierarchyNode.CombineAnnotations(AnnotationType.Description, true),
                 DisplayFolder = astHierarchyNode.DisplayFolder,
                 ID = astHierarchyNode.Name,
                 MemberKeysUnique = EnumTranslator.Convert<Ixvatro.Languages.Biml.Dimension.HierarchyMemberKeysUnique, Model.HierarchyMemberKeysUnique>(astHierarchyNode.MemberKeysUnique),
