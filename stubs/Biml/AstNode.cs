@@ -19,8 +19,7 @@ namespace Ixvatro.Languages.Biml
         Tag,
         Description,
         Documentation,
-        CodeComment,
-        BimlAnnotation
+        CodeComment
     }
 
     public class AstAnnotationNode : AstNode

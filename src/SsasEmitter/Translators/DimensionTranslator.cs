@@ -21,7 +21,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                 AttributeAllMemberName      = astDimensionMetadataNode.AttributeAllMemberName,
                 Collation                   = astDimensionMetadataNode.Collation,
                 CurrentStorageMode          = EnumTranslator.Convert<Ixvatro.Languages.Biml.Cube.StorageMode, Model.StorageMode>(astDimensionMetadataNode.CurrentStorageMode),
-                Description                 = astDimensionMetadataNode.CombineAnnotations(AnnotationType.BimlAnnotation, true),
+                Description                 = astDimensionMetadataNode.CombineAnnotations(AnnotationType.Description, true),
                 DimensionType               = EnumTranslator.Convert<SsasDimensionType, Model.DimensionType>(astDimensionMetadataNode.DimensionType),
             };
 
