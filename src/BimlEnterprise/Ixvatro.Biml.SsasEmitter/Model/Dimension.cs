@@ -3739,11 +3739,20 @@ namespace Ixvatro.Biml.SsasEmitter.Model
             if (this.DimensionPermissions.Count > 0) { return true; }
             if (this.Source != null) { return true; }
             if (this.ErrorConfiguration != null) { return true; }
+            if (this.DimensionType != Ixvatro.Biml.SsasEmitter.Model.DimensionType.Regular) { return true; }
+            if (this.CurrentStorageMode != Ixvatro.Biml.SsasEmitter.Model.StorageMode.Rolap) { return true; }
             if (this.UnknownMemberName != null) { return true; }
             if (this.AttributeAllMemberName != null) { return true; }
             if (this.Language != null) { return true; }
             if (this.MiningModelID != null) { return true; }
+            if (this.ProcessingGroup != Ixvatro.Biml.SsasEmitter.Model.ProcessingGroup.ByAttribute) { return true; }
+            if (this.ProcessingMode != Ixvatro.Biml.SsasEmitter.Model.ProcessingMode.Regular) { return true; }
+            if (this.ProcessingPriority != 0) { return true; }
+            if (this.UnknownMember != Ixvatro.Biml.SsasEmitter.Model.UnknownMember.None) { return true; }
+            if (this.WriteEnabled) { return true; }
             if (this.Collation != null) { return true; }
+            if (this.MdxMissingMemberMode != Ixvatro.Biml.SsasEmitter.Model.MdxMissingMemberMode.Default) { return true; }
+            if (this.StorageMode != Ixvatro.Biml.SsasEmitter.Model.StorageMode.Molap) { return true; }
             if (this.ProactiveCaching != null) { return true; }
             return base.HasAnyBimlChildNodes(); 
         }
