@@ -722,7 +722,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 
 		protected override bool HasAnyBimlChildNodes()
 		{
-			return AttributePermissions.Count > 0 || CubeDimensionID != null || Description != null || base.HasAnyBimlChildNodes();
+			return AttributePermissions.Count > 0 || CubeDimensionID != null || Description != null || Read != PermissionAllowedValue.None || Write != PermissionAllowedValue.None || base.HasAnyBimlChildNodes();
 		}
 	}
 }
