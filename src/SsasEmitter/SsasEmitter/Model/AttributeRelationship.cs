@@ -865,6 +865,12 @@ namespace Ixvatro.Biml.SsasEmitter.Model
         
         Name != null ||
         
+        RelationshipType != Ixvatro.Biml.SsasEmitter.Model.AttributeRelationshipType.Flexible ||
+        
+        Cardinality != Ixvatro.Biml.SsasEmitter.Model.Cardinality.Many ||
+        
+        Visible != true ||
+        
         false || base.HasAnyBimlChildNodes();
     }
 
