@@ -1241,7 +1241,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                         || ((this.Levels.Count > 0) 
                         || ((this.AllMemberName != null) 
                         || ((this.DisplayFolder != null) 
-                        || base.HasAnyBimlChildNodes())))))));
+                        || ((this.AllowDuplicateNames == false) 
+                        || ((this.MemberKeysUnique != HierarchyMemberKeysUnique.NotUnique) 
+                        || ((this.MemberNamesUnique != false) 
+                        || base.HasAnyBimlChildNodes()))))))))));
         }
     }
 }
