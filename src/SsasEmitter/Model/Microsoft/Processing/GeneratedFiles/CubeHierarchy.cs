@@ -706,7 +706,7 @@ namespace Ixvatro.Biml.SsasEmitter.Model
 		
 		protected override bool HasAnyBimlChildNodes()
 		{
-			return HierarchyID != null || base.HasAnyBimlChildNodes();
+			return HierarchyID != null || this.OptimizedState != Ixvatro.Biml.SsasEmitter.Model.OptimizedState.FullyOptimized || !Visible || !Enabled || base.HasAnyBimlChildNodes();
 		}
 		#endregion
 	}
