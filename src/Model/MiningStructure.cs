@@ -1876,7 +1876,15 @@ namespace Ixvatro.Biml.SsasEmitter.Model
                 || MiningModels.Count > 0
                 || MiningStructurePermissions.Count > 0
                 || Source != null
+                || CreatedTimestamp != default(DateTime)
+                || LastSchemaUpdate != default(DateTime)
+                || LastProcessed != default(DateTime)
+                || State != default(CubeState)
+                || Language != default(Language)
                 || Collation != null
+                || HoldoutMaxPercent != default(int)
+                || HoldoutMaxCases != default(int)
+                || HoldoutSeed != default(int)
                 || base.HasAnyBimlChildNodes();
         }
 
