@@ -1221,6 +1221,10 @@ namespace Ixvatro.Biml.SsasEmitter.Model
             || Attributes.Count > 0 
             || Hierarchies.Count > 0 
             || DimensionID != null
+            || AllMemberAggregationUsage != AggregationUsage.Default
+            || HierarchyUniqueNameStyle != HierarchyUniqueNameStyle.IncludeDimensionName
+            || MemberUniqueNameStyle != MemberUniqueNameStyle.Native
+            || Visible != true
             || base.HasAnyBimlChildNodes();
         }
     #endregion
