@@ -153,6 +153,36 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
         }
 
         [Fact]
+        public void WritesASettingThatIsTheOnlyContentOfItsNode()
+        {
+            var nodes = new AstNode[]
+            {
+                new Measure(null) { AggregateFunction = AggregateFunction.Count },
+                new MeasureGroupDegenerateDimension(null) { Cardinality = Cardinality.One },
+                new MeasureGroupRegularDimension(null) { Cardinality = Cardinality.One },
+                new DataMiningPermission(null) { AllowDrillThrough = true },
+                new AggregationDesignAttribute(null) { EstimatedCount = 5 },
+                new AggregationDesign(null) { EstimatedRows = 5 },
+                new Role(null) { LastSchemaUpdate = new System.DateTime(2026, 12, 12) },
+                new AttributePermission(null) { VisualTotals = 1 },
+                new MdxScriptCalculationProperty(null) { CalculationType = CalculationType.Set },
+                new DataItem(null) { DataSize = 10 },
+                new CubeAttribute(null) { AttributeHierarchyVisible = false },
+                new CellPermission(null) { Access = CellPermissionAccess.ReadContingent },
+                new MiningStructureColumn(null) { Content = DataMiningContent.Continuous },
+                new Dimension(null) { WriteEnabled = true },
+                new CubeDimensionPermission(null) { Read = PermissionAllowedValue.Allowed },
+                new AttributeRelationship(null) { Cardinality = Cardinality.One },
+                new Hierarchy(null) { MemberNamesUnique = true },
+                new CubeHierarchy(null) { Visible = false },
+                new MiningStructure(null) { HoldoutSeed = 3 },
+                new CubeDimension(null) { Visible = false },
+            };
+
+            Assert.All(nodes, node => Assert.DoesNotContain("/>", Fragment(node)));
+        }
+
+        [Fact]
         public void StructureEqualsSeesAChangeDeepInTheTree()
         {
             var model = BuildModel();
