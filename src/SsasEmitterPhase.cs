@@ -459,9 +459,7 @@ namespace Ixvatro.Biml.SsasEmitter
         {
             var sb = new CulturedStringBuilder();
 
-            var personMetadata = database;
-
-            personMetadata.GetBimlFragment(sb, 0, true);
+            database.GetBimlFragment(sb, 0, true);
 
             var emitString = sb.ToString();
 
@@ -472,9 +470,9 @@ namespace Ixvatro.Biml.SsasEmitter
         {
             var sb = new CulturedStringBuilder();
 
-            var personMetadata = RoleTranslator.ToEmitterModel(principal);
+            var role = RoleTranslator.ToEmitterModel(principal);
 
-            personMetadata.GetBimlFragment(sb, 0, true);
+            role.GetBimlFragment(sb, 0, true);
 
             var emitString = sb.ToString();
 
@@ -489,9 +487,9 @@ namespace Ixvatro.Biml.SsasEmitter
         {
             var sb = new CulturedStringBuilder();
 
-            var personMetadata = DimensionTranslator.ToEmitterModel(dimension, context);
+            var ssasDimension = DimensionTranslator.ToEmitterModel(dimension, context);
 
-            personMetadata.GetBimlFragment(sb, 0, true);
+            ssasDimension.GetBimlFragment(sb, 0, true);
 
             var emitString = sb.ToString();
 
@@ -506,9 +504,9 @@ namespace Ixvatro.Biml.SsasEmitter
         {
             var sb = new CulturedStringBuilder();
 
-            var personMetadata = DataSourceTranslator.ToEmitterModel(dataSource, context);
+            var ssasDataSource = DataSourceTranslator.ToEmitterModel(dataSource, context);
 
-            personMetadata.GetBimlFragment(sb, 0, true);
+            ssasDataSource.GetBimlFragment(sb, 0, true);
 
             var emitString = sb.ToString();
 

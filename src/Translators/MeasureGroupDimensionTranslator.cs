@@ -61,18 +61,18 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                 Cardinality = Cardinality.Many,
                 XsiMeasureGroupDimensionType = XsiMeasureGroupDimensionType.DegenerateMeasureGroupDimension
             };
-            var fAttribute = new MeasureGroupDimensionAttribute(measureGroupDegenerateDimension)
+            var granularityAttribute = new MeasureGroupDimensionAttribute(measureGroupDegenerateDimension)
             {
                 AttributeType = MeasureGroupDimensionAttributeType.Granularity
             };
-            var fAstAttribute = cubeDimensionFactBinding.CubeDimension.Dimension.Attributes.FirstOrDefault(a => a.AttributeUsage == SsasAttributeUsage.Key);
-            fAttribute.AttributeID = fAstAttribute.Name;
+            var astGranularityAttribute = cubeDimensionFactBinding.CubeDimension.Dimension.Attributes.FirstOrDefault(a => a.AttributeUsage == SsasAttributeUsage.Key);
+            granularityAttribute.AttributeID = astGranularityAttribute.Name;
 
-            foreach (var fKeyColumn in fAstAttribute.KeyColumns)
+            foreach (var keyColumn in astGranularityAttribute.KeyColumns)
             {
-                fAttribute.KeyColumns.Add(ColumnSourceTranslator.ToColumnBinding(fKeyColumn.Column, fAttribute, context));
+                granularityAttribute.KeyColumns.Add(ColumnSourceTranslator.ToColumnBinding(keyColumn.Column, granularityAttribute, context));
             }
-            measureGroupDegenerateDimension.Attributes.Add(fAttribute);
+            measureGroupDegenerateDimension.Attributes.Add(granularityAttribute);
 
             return measureGroupDegenerateDimension;
         }
@@ -86,19 +86,19 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
                 CubeDimensionID = cubeDimensionID,
                 Cardinality = Cardinality.Many
             };
-            var fAttribute = new MeasureGroupDimensionAttribute(measureGroupRegularDimension)
+            var granularityAttribute = new MeasureGroupDimensionAttribute(measureGroupRegularDimension)
             {
                 AttributeType = MeasureGroupDimensionAttributeType.Granularity
             };
-            var fAstAttribute = astCubeDimensionRegularBindingNode.GranularityAttribute;
-            fAttribute.AttributeID = fAstAttribute.Name;
+            var astGranularityAttribute = astCubeDimensionRegularBindingNode.GranularityAttribute;
+            granularityAttribute.AttributeID = astGranularityAttribute.Name;
 
-            foreach (var fMeasureGroupColumn in astCubeDimensionRegularBindingNode.MeasureGroupColumns)
+            foreach (var measureGroupColumn in astCubeDimensionRegularBindingNode.MeasureGroupColumns)
             {
-                fAttribute.KeyColumns.Add(ColumnSourceTranslator.ToColumnBinding(fMeasureGroupColumn.Column, fAttribute, context));
+                granularityAttribute.KeyColumns.Add(ColumnSourceTranslator.ToColumnBinding(measureGroupColumn.Column, granularityAttribute, context));
             }
 
-            measureGroupRegularDimension.Attributes.Add(fAttribute);
+            measureGroupRegularDimension.Attributes.Add(granularityAttribute);
             measureGroupRegularDimension.XsiMeasureGroupDimensionType = XsiMeasureGroupDimensionType.RegularMeasureGroupDimension;
 
             return measureGroupRegularDimension;
