@@ -113,13 +113,13 @@ namespace Ixvatro.Biml.SsasEmitter
 
             if (rootNode.Cubes.Any(item => item.BimlFile != null && item.BimlFile.EmitType == XmlIRDocumentType.Normal))
             {
-                if (!((XmlIR)astIR).CompilerSettings.ContainsKey("SsasVersion"))
+                if (!astIR.CompilerSettings.ContainsKey("SsasVersion"))
                 {
                     this.RunnableContext.ValidationReporter.Report(null, Severity.Fatal, ValidationCode.UnexpectedException,
                         "Internal Error: Could not find required compiler setting SsasVersion. Please contact Ixvatro Support for more information.", "Please contact Ixvatro Support");
                 }
 
-                if (!((XmlIR)astIR).CompilerSettings.ContainsKey("TargetPath"))
+                if (!astIR.CompilerSettings.ContainsKey("TargetPath"))
                 {
                     this.RunnableContext.ValidationReporter.Report(null, Severity.Fatal, ValidationCode.UnexpectedException,
                         "Internal Error: Could not find required compiler setting TargetPath. Please contact Ixvatro Support for more information.", "Please contact Ixvatro Support");
@@ -131,7 +131,7 @@ namespace Ixvatro.Biml.SsasEmitter
                     return predecessorIR;
                 }
 
-                var context = new IR.Context(this.RunnableContext, ((XmlIR)astIR).CompilerSettings["TargetPath"].ToString(), (Ixvatro.Languages.Biml.Platform.SsasVersion)((XmlIR)astIR).CompilerSettings["SsasVersion"]);
+                var context = new IR.Context(this.RunnableContext, astIR.CompilerSettings["TargetPath"].ToString(), (Ixvatro.Languages.Biml.Platform.SsasVersion)astIR.CompilerSettings["SsasVersion"]);
                 var ssasPath = PathManager.AddSubpath(context.TargetPath, "SSAS");
 
                 System.IO.Directory.CreateDirectory(ssasPath);
