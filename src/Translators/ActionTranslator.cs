@@ -221,7 +221,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             {
                 XsiBindingType = Model.XsiSourceBindingType.CubeAttributeBinding,
                 CubeID = astCubeNode.Name,
-                CubeDimensionID = cubeDimensionNode.Name,
+                CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionNode),
                 AttributeID = attributeNode.Name,
                 Type = Model.CubeAttributeBindingType.All
             };
@@ -234,7 +234,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             {
                 XsiBindingType = Model.XsiSourceBindingType.CubeAttributeBinding,
                 CubeID = astCubeNode.Name,
-                CubeDimensionID = astCubeNode.CubeDimensions.FirstOrDefault(p => p.Dimension.Name == attributeNode.Dimension.Name).Name,
+                CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(astCubeNode.CubeDimensions.FirstOrDefault(p => p.Dimension.Name == attributeNode.Dimension.Name)),
                 AttributeID = attributeNode.Name,
                 Type = Model.CubeAttributeBindingType.All
             };

@@ -36,7 +36,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             var newItem = new AggregationDesignDimension(parentItem)
                 {
-                    CubeDimensionID = astAggregationDesignDimensionReferenceNode.CubeDimension.Name
+                    CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(astAggregationDesignDimensionReferenceNode.CubeDimension)
                 };
 
             foreach (var astAggregationDesignAttributeReferenceNode in astAggregationDesignDimensionReferenceNode.Attributes)

@@ -31,7 +31,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             var newItem = new AggregationDimension(parentItem)
                 {
-                    CubeDimensionID = astAggregationDimensionReferenceNode.CubeDimension.Name
+                    CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(astAggregationDimensionReferenceNode.CubeDimension)
                 };
 
             foreach (var astAggregationDesignAttributeReferenceNode in astAggregationDimensionReferenceNode.Attributes)

@@ -18,7 +18,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             cubeDimension.AllMemberAggregationUsage = EnumTranslator.Convert<AggregationUsage, Model.AggregationUsage>(astCubeDimensionNode.AllMemberAggregationUsage);
             cubeDimension.DimensionID = astCubeDimensionNode.Dimension.SsasName;
             cubeDimension.HierarchyUniqueNameStyle = EnumTranslator.Convert<HierarchyUniqueNameStyle, Model.HierarchyUniqueNameStyle>(astCubeDimensionNode.HierarchyUniqueNameStyle);
-            cubeDimension.ID = !astCubeDimensionNode.Id.IsNullOrWhiteSpace() ? astCubeDimensionNode.Id : astCubeDimensionNode.Name;
+            cubeDimension.ID = ToCubeDimensionID(astCubeDimensionNode);
             cubeDimension.MemberUniqueNameStyle = EnumTranslator.Convert<MemberUniqueNameStyle, Model.MemberUniqueNameStyle>(astCubeDimensionNode.MemberUniqueNameStyle);
             cubeDimension.Name = astCubeDimensionNode.Name;
             cubeDimension.Visible = astCubeDimensionNode.Visible;
@@ -59,6 +59,11 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
             }
 
             return cubeDimension;
+        }
+
+        public static string ToCubeDimensionID(AstCubeDimensionNode astCubeDimensionNode)
+        {
+            return !astCubeDimensionNode.Id.IsNullOrWhiteSpace() ? astCubeDimensionNode.Id : astCubeDimensionNode.Name;
         }
     }
 }

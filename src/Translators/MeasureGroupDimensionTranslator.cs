@@ -57,7 +57,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             MeasureGroupDegenerateDimension measureGroupDegenerateDimension = new MeasureGroupDegenerateDimension(parentItem)
             {
-                CubeDimensionID = cubeDimensionFactBinding.CubeDimension.Name,
+                CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionFactBinding.CubeDimension),
                 Cardinality = Cardinality.Many,
                 XsiMeasureGroupDimensionType = XsiMeasureGroupDimensionType.DegenerateMeasureGroupDimension
             };
@@ -79,7 +79,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
 
         private static MeasureGroupDimension ToRegularBinding(AstCubeDimensionRegularBindingNode astCubeDimensionRegularBindingNode, IFrameworkItem parentItem, Context context)
         {
-            var cubeDimensionID = astCubeDimensionRegularBindingNode.CubeDimension == null ? null : astCubeDimensionRegularBindingNode.CubeDimension.Name;
+            var cubeDimensionID = astCubeDimensionRegularBindingNode.CubeDimension == null ? null : CubeDimensionTranslator.ToCubeDimensionID(astCubeDimensionRegularBindingNode.CubeDimension);
 
             MeasureGroupRegularDimension measureGroupRegularDimension = new MeasureGroupRegularDimension(parentItem)
             {
@@ -108,7 +108,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             MeasureGroupManyToManyDimension measureGroupManyToManyDimension = new MeasureGroupManyToManyDimension(parentItem)
             {
-                CubeDimensionID = cubeDimensionManyToManyBinding.CubeDimension.Name,
+                CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionManyToManyBinding.CubeDimension),
                 MeasureGroupID = cubeDimensionManyToManyBinding.IntermediateMeasureGroup.Name,
                 DirectSlice = cubeDimensionManyToManyBinding.DirectSlice,
                 XsiMeasureGroupDimensionType = XsiMeasureGroupDimensionType.ManyToManyMeasureGroupDimension
@@ -121,7 +121,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             MeasureGroupRegularDimension measureGroupdimension = new MeasureGroupRegularDimension(parentItem)
             {
-                CubeDimensionID = astDimensionNode.Name,
+                CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(astDimensionNode),
                 Cardinality = Cardinality.Many
             };
 
@@ -166,13 +166,13 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         private static MeasureGroupDimension ToReferenceBinding(AstCubeDimensionReferenceBindingNode cubeDimensionReferenceBinding, IFrameworkItem emitterMeasureGroup)
         {
             MeasureGroupReferencedDimension measureGroupReferencedDimension = new MeasureGroupReferencedDimension(emitterMeasureGroup);
-            measureGroupReferencedDimension.CubeDimensionID = cubeDimensionReferenceBinding.CubeDimension.Name;
+            measureGroupReferencedDimension.CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionReferenceBinding.CubeDimension);
             MeasureGroupDimensionAttribute attribute = new MeasureGroupDimensionAttribute(measureGroupReferencedDimension);
             attribute.AttributeType = MeasureGroupDimensionAttributeType.Granularity;
             var dimensionAttribute = cubeDimensionReferenceBinding.CubeDimension.Dimension.Attributes.FirstOrDefault(item => item.AttributeUsage == SsasAttributeUsage.Key);
             attribute.AttributeID = dimensionAttribute.Name;
             measureGroupReferencedDimension.Attributes.Add(attribute);
-            measureGroupReferencedDimension.IntermediateCubeDimensionID = cubeDimensionReferenceBinding.IntermediateCubeDimension.Name;
+            measureGroupReferencedDimension.IntermediateCubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionReferenceBinding.IntermediateCubeDimension);
             measureGroupReferencedDimension.IntermediateGranularityAttributeID = cubeDimensionReferenceBinding.IntermediateAttribute.Name;
             measureGroupReferencedDimension.Cardinality = Cardinality.Many;
             measureGroupReferencedDimension.Materialization = cubeDimensionReferenceBinding.Materialized ? ReferenceMeasureGroupDimensionMaterialization.Regular : ReferenceMeasureGroupDimensionMaterialization.Indirect;

@@ -297,7 +297,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             return new CubeDimensionPermission(parentItem)
             {
-                CubeDimensionID = cubeDimensionNode.Name,
+                CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionNode),
                 Description = string.Empty,
                 Read = PermissionAllowedValue.Allowed,
                 Write = PermissionAllowedValue.None
@@ -309,7 +309,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             CubeDimensionPermission cubeDimensionPermission = new CubeDimensionPermission(parentItem);
 
-            cubeDimensionPermission.CubeDimensionID = cubeDimensionPermissionNode.CubeDimension.Name;
+            cubeDimensionPermission.CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(cubeDimensionPermissionNode.CubeDimension);
             cubeDimensionPermission.Description = string.Empty;
 
             switch (cubeDimensionPermissionNode.Access)

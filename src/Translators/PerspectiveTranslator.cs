@@ -114,7 +114,7 @@ namespace Ixvatro.Biml.SsasEmitter.Translators
         {
             var cubeDimension = new PerspectiveDimension(parentItem);
 
-            cubeDimension.CubeDimensionID = astCubeDimensionReferenceNode.CubeDimension.Name;
+            cubeDimension.CubeDimensionID = CubeDimensionTranslator.ToCubeDimensionID(astCubeDimensionReferenceNode.CubeDimension);
 
             foreach (var a in astCubeDimensionReferenceNode.Attributes)
             {

@@ -84,6 +84,21 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
         }
 
         [Fact]
+        public void EveryReferenceToACubeDimensionNamesItsId()
+        {
+            var model = new CubeModel();
+            model.Sample.CubeDimension.Id = "Dim Product";
+            model.ShipProduct.Id = "Dim Ship Product";
+
+            var cube = model.Sample.Run().Read("Sales.cube").Root;
+
+            Assert.Equal(new[] { "Dim Product", "Dim Ship Product" }, cube.Element(Engine + "Dimensions").Elements().Select(d => (string)d.Element(Engine + "ID")));
+            var references = cube.Descendants().Where(e => e.Name == Engine + "CubeDimensionID" || e.Name == Engine + "IntermediateCubeDimensionID").Select(e => (string)e).ToList();
+            Assert.Equal(11, references.Count);
+            Assert.All(references, r => Assert.StartsWith("Dim ", r));
+        }
+
+        [Fact]
         public void ReportsACubeDimensionBindingOfAnUnknownKind()
         {
             var model = new CubeModel();

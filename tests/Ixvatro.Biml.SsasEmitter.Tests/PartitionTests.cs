@@ -45,6 +45,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             dsvPartition.AggregationDesign = design;
             model.Cube.CubeMeasureGroups.Add(new AstCubeMeasureGroupNode(model.Cube) { Name = "Empty", Fact = model.Fact });
             model.Cube.OutputCubeLabel = "Sales Cube";
+            model.CubeDimension.Id = "Dim Product";
 
             model.Run();
 
@@ -67,6 +68,7 @@ namespace Ixvatro.Biml.SsasEmitter.Tests
             var designAttribute = aggregationDesign.Descendants(Engine + "Attribute").First();
             Assert.Equal("Color", (string)designAttribute.Element(Engine + "AttributeID"));
             Assert.Equal(12, (long)designAttribute.Element(Engine + "EstimatedCount"));
+            Assert.Equal(new[] { "Dim Product", "Dim Product", "Dim Product" }, aggregationDesign.Descendants(Engine + "CubeDimensionID").Select(d => (string)d));
             Assert.Equal(
                 new[] { "Product", "Color" },
                 aggregationDesign.Element(Engine + "Aggregations").Elements().Select(a => (string)a.Descendants(Engine + "AttributeID").Single()));
